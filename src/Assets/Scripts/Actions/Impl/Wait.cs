@@ -1,0 +1,37 @@
+using UnityEngine;
+
+namespace Renlavex.Actions
+{
+    public class Wait : Action
+    {
+        private float duration;
+        private float endTime;
+
+        public override string Name => "Wait";
+
+        public override int ArgumentCount => 0;
+
+        public Wait(float seconds) : base(seconds.ToString())
+        {
+            duration = seconds;
+        }
+
+        protected override void OnStart()
+        {
+            base.OnStart();
+            var startTime = Time.time;
+            endTime = startTime + duration;
+        }
+
+        protected override void OnUpdate()
+        {
+            base.OnUpdate();
+            if (Time.time >= endTime)
+            {
+                if(Status == Status.Running)
+                    Succeed();
+            }
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace Renlavex.Actions {
+    internal class Optional<T> : IOptional {
+        public Type Get() => typeof(T);
+    }
+}

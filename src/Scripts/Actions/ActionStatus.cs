@@ -1,0 +1,4 @@
+namespace Renlavex.Actions
+{
+    public enum Status { Ready, Running, Succeeded, Failed };
+}

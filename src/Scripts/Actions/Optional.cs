@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+namespace Renlavex.Actions
+{
+    internal interface IOptional
+    {
+        Type Get();
+    }
+
+}

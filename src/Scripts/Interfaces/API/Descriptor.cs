@@ -1,0 +1,8 @@
+using Renlavex.Entities;
+using Renlavex.States;
+using UnityEngine;
+
+namespace Renlavex.Api
+{
+    public delegate void Send(string format, bool send, bool log);
+}
