@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Renlavex.Utility;
 using Renlavex.Controls;
 using Renlavex.Entities;
 using Renlavex.Extensions;

@@ -1,4 +1,3 @@
-using Renlavex.Control;
 
 namespace Renlavex.Actions {
 

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Renlavex.Extensions;
-using Renlavex.Utility;
 using Renlavex.Controls;
-using Renlavex.Physics;
 using Renlavex.Entities;
 using static Renlavex.Entities.Character;
 

@@ -363,7 +363,7 @@ namespace Renlavex.UI
         {
             if (dialog != null)
             {
-                if (Input.GetButtonUp("Skip"))
+                if (UnityEngine.Input.GetButtonUp("Skip"))
                 {
                     dialog.Skip();
                 }

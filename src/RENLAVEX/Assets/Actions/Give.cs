@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Renlavex.Extensions;
 using Renlavex.Controls;
 using Renlavex.Entities;
-using Renlavex.Utility;
 using static Renlavex.Entities.Character;
 
 namespace Renlavex.Actions {

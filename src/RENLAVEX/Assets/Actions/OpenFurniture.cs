@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Renlavex.Extensions;
 using Renlavex.Entities;
-using Renlavex.Utility;
 using Renlavex.Controls;
-using Renlavex.Physics;
 using UnityEngine;
 
 namespace Renlavex.Actions {

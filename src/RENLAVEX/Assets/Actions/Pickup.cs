@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Renlavex.Utility;
 using Renlavex.Controls;
 using Renlavex.Entities;
 using Renlavex.Extensions;
-using Renlavex.Physics;
 using static Renlavex.Entities.Character;
 
 namespace Renlavex.Actions {

@@ -1,5 +1,4 @@
 using System;
-using Renlavex.Control;
 using UnityEngine;
 
 namespace Renlavex.Actions {

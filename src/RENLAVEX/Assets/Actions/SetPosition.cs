@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Renlavex.Utility;
 using Renlavex.Controls;
 using Renlavex.Extensions;
 using Renlavex.Entities;
-using Renlavex.Physics;
 
 namespace Renlavex.Actions {
     /// <summary>

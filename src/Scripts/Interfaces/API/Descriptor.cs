@@ -1,5 +1,4 @@
 using Renlavex.Entities;
-using Renlavex.States;
 using UnityEngine;
 
 namespace Renlavex.Api

@@ -1,3 +1,4 @@
+using Renlavex.Entities;
 using Renlavex.Extensions;
 using System;
 using System.Collections.Generic;
