@@ -60,6 +60,7 @@ namespace Renlavex.Api
                 {
                     throw new NotEnoughArgumentException(actionName);
                 }
+                returnAction.command = Regex.Replace(actionString, @"^start\s+", "").Trim();
                 return returnAction;
             }
             else

@@ -16,6 +16,8 @@ namespace Renlavex.Actions
             duration = seconds;
         }
 
+        public Wait(params string[] arguments) : this(float.Parse(arguments[0])) { }
+
         protected override void OnStart()
         {
             base.OnStart();

@@ -1,0 +1,15 @@
+using Renlavex.Entities;
+
+namespace Renlavex.Actions
+{
+    /// <summary>
+    /// The reasons that actions give when they fail.
+    /// </summary>
+    public static class ErrorMessages
+    {
+        public static string soundNotPlaying(SFX.Sounds sound)
+        {
+            return string.Format("The sound {0} is not playing", sound);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Renlavex.Actions;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Renlavex.Entities
+{
+    /// <summary>
+    /// Colours a character's eyes.
+    /// </summary>
+    public class EyeColor : MonoBehaviour
+    {
+        public List<Renderer> eyes = new List<Renderer>();
+
+        public void Set(SetEyeColor.EyeColors colorName)
+        {
+            foreach (var renderer in eyes)
+            {
+                var mat = new Material(renderer.materials[0]);
+
+                mat.color = SetEyeColor.GetColor(colorName);
+                renderer.material = mat;
+            }
+        }
+    }
+}

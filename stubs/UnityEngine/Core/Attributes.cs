@@ -1,0 +1,95 @@
+// Stand-in for UnityEngine's script attributes (Unity can't be had here): SerializeField and RequireComponent are honoured, the others are only for the editor.
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// A private field that Unity serializes (kept on copies, never null for lists and [Serializable] classes).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    /// <summary>
+    /// AddComponent adds these components first when the object lacks them.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0;
+        public Type m_Type1;
+        public Type m_Type2;
+
+        public RequireComponent(Type requiredComponent)
+        {
+            m_Type0 = requiredComponent;
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2)
+        {
+            m_Type0 = requiredComponent;
+            m_Type1 = requiredComponent2;
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
+        {
+            m_Type0 = requiredComponent;
+            m_Type1 = requiredComponent2;
+            m_Type2 = requiredComponent3;
+        }
+    }
+
+    /// <summary>
+    /// Editor only.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HeaderAttribute : Attribute
+    {
+        public HeaderAttribute(string header)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Editor only.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class SpaceAttribute : Attribute
+    {
+        public SpaceAttribute()
+        {
+        }
+
+        public SpaceAttribute(float height)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Editor only.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class TooltipAttribute : Attribute
+    {
+        public TooltipAttribute(string tooltip)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Editor only.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    /// <summary>
+    /// Editor only: the stand-in has no edit mode.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute
+    {
+    }
+}

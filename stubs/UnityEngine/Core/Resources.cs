@@ -1,0 +1,51 @@
+// Stand-in for UnityEngine's Resources (Unity can't be had here): text assets from a Resources folder on disk.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// Loads a text asset from Resources/name.json or Resources/name.txt under the current directory, else under the program's directory.
+    /// </summary>
+    public static class Resources
+    {
+        private static readonly string[] extensions = { ".json", ".txt" };
+
+        /// <summary>
+        /// The TextAsset of that name (without extension), or null when there is no such file.
+        /// </summary>
+        public static Object Load(string path)
+        {
+            foreach (string directory in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+            {
+                foreach (string extension in extensions)
+                {
+                    string file = Path.Combine(directory, "Resources", path + extension);
+                    if (File.Exists(file))
+                    {
+                        return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+                    }
+                }
+            }
+            return null;
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return Load(path) as T;
+        }
+    }
+
+    /// <summary>
+    /// The text of a file.
+    /// </summary>
+    public class TextAsset : Object
+    {
+        public TextAsset(string text)
+        {
+            this.text = text;
+        }
+
+        public string text { get; }
+    }
+}
