@@ -159,7 +159,6 @@ namespace Renlavex.Example
             {
                 Character character = root.AddComponent<Character>();
                 root.AddComponent<Animator>().runtimeAnimatorController = controller;
-                root.AddComponent<AnimEvent>();
                 root.AddComponent<NavMeshAgent>();
                 root.AddComponent<NavMeshObstacle>().enabled = false;
                 root.AddComponent<Sound>();

@@ -2,6 +2,7 @@ using Renlavex.Actions;
 using Renlavex.UI;
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -36,8 +37,12 @@ namespace Renlavex.Api
             }
             Configuration.AddStatus(" done.\n");
 
-            // ActionManager registers itself in its Start
-            yield return null;
+            // ActionManager registers itself in its Start; after a Reset it is there already, connected,
+            // and the game scene must be there before the experience manager's next command
+            if (!FindObjectsOfType<ActionManager>().Any(z => z.Communication != null))
+            {
+                yield return null;
+            }
 
             Configuration.AddStatus(string.Format("Starting the experience manager ({0})...", Configuration.ExperienceManagerMode));
             ActionManager.StartCommunication(Configuration.ExperienceManagerMode, Configuration.ExperienceManagerExecutable, Configuration.ExperienceManagerArguments);
