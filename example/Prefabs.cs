@@ -35,7 +35,9 @@ namespace Renlavex.Example
         /// </summary>
         public static List<GameObject> Build()
         {
-            RuntimeAnimatorController controller = Controller();
+            // the characters' animations, and the callback that tells CharacterAnimation of their ends
+            RuntimeAnimatorController controller = Controller(Enum.GetNames(typeof(Character.Animations)).Where(z => z != Character.Animations.None.ToString()));
+            controller.AddStateMachineBehaviour<AnimationCallback>();
 
             return new List<GameObject>
             {
@@ -58,28 +60,28 @@ namespace Renlavex.Example
                 Host.Prefab(Projectile.Projectiles.Fireball1.ToString(), Fireball),
 
                 Host.Prefab("Line", root => root.AddComponent<RectTransform>()),
-                Host.Prefab("Label", root => root.AddComponent<Text>()),
+                Host.Prefab("Label", root =>
+                {
+                    root.AddComponent<RectTransform>();
+                    root.AddComponent<Text>();
+                }),
                 Host.Prefab("ListButton", IconButton),
                 Host.Prefab(nameof(RadialMenuButton), IconButton),
                 Host.Prefab("ClickParticle", root => { })
             };
         }
 
-        // the characters' animations: a clip for each (its state's name), and the callback that tells CharacterAnimation of their ends
-        static RuntimeAnimatorController Controller()
+        // an animator's controller: a clip of a second for each state, named after it
+        static RuntimeAnimatorController Controller(IEnumerable<string> states)
         {
             RuntimeAnimatorController controller = new RuntimeAnimatorController();
-            controller.AddStateMachineBehaviour<AnimationCallback>();
-            controller.animationClips = Enum.GetNames(typeof(Character.Animations))
-                .Where(z => z != Character.Animations.None.ToString())
-                .Select(z => new AnimationClip { name = z, length = 1f })
-                .ToArray();
+            controller.animationClips = states.Select(z => new AnimationClip { name = z, length = 1f }).ToArray();
             return controller;
         }
 
         /* ==================== place ==================== */
 
-        // a place: its spawn, camera, day and night, the floor, a spot, a chair, a bed, a table and a door
+        // a place: its spawn, camera, day and night, the floor, a spot, a chair, a bed, a table and a door that opens
         static void Tavern(GameObject root)
         {
             Place place = root.AddComponent<Place>();
@@ -107,6 +109,7 @@ namespace Renlavex.Example
             door.GetComponent<Portal>()
                 .SetField("inPosition", Spot(door, "In", door).At(0, 0, -1).transform)
                 .SetField("outPosition", Spot(door, "Out", door).At(0, 0, 1).transform);
+            door.transform.Find("Mesh").gameObject.AddComponent<Animator>().runtimeAnimatorController = Controller(new[] { "Open", "Close" });
         }
 
         // a spot that tells of arrivals: a Position with a trigger; named after its place, or after the entity that it belongs to
@@ -131,7 +134,7 @@ namespace Renlavex.Example
             collider.center = new Vector3(0, 0.5f, 0);
             collider.size = Vector3.one;
 
-            furniture.Child("Mesh", typeof(MeshRenderer)).GetComponent<MeshRenderer>().sharedMaterial = Art.standard;
+            Part(furniture, "Mesh");
             furniture.Child("Arrow", typeof(Arrow)).At(0, 0, -1);
             Spot(furniture, "Default", furniture).At(0, 0, -1);
             Cameras(furniture.GetComponent<T>(), 0.5f);
@@ -176,8 +179,7 @@ namespace Renlavex.Example
                 reach.center = new Vector3(0, height / 2, 0);
                 reach.size = new Vector3(1.5f, height, 1.5f);
 
-                GameObject eyes = root.Child("Eyes", typeof(MeshRenderer)).At(0, height - 0.1f, 0.1f);
-                eyes.GetComponent<MeshRenderer>().sharedMaterial = Art.standard;
+                GameObject eyes = Part(root, "Eyes").At(0, height - 0.1f, 0.1f);
                 root.AddComponent<EyeColor>().eyes.Add(eyes.GetComponent<MeshRenderer>());
 
                 root.Child("hand_l").At(-0.3f, height * 0.55f, 0).Child("palm");
@@ -259,6 +261,7 @@ namespace Renlavex.Example
             customization.SetField("hairStyles", hairStyles);
         }
 
+        // a visible part: a mesh renderer with the blank material
         static GameObject Part(GameObject parent, string name)
         {
             GameObject gameObject = parent.Child(name, typeof(MeshRenderer));
@@ -288,10 +291,10 @@ namespace Renlavex.Example
 
         /* ==================== effects and UI ==================== */
 
-        // a projectile: the curve that it flies along (0 to 1), and its look
+        // a projectile: the curve that it flies along (its default, 0 to 1), and its look
         static void Fireball(GameObject root)
         {
-            root.AddComponent<AnimationCurveInstance>().curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+            root.AddComponent<AnimationCurveInstance>();
             Part(root, "Mesh");
         }
 

@@ -35,7 +35,7 @@ namespace Renlavex.Example
             new GameObject("Loading", typeof(Loading));
 
             GameObject canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
-            canvas.UI("Status", typeof(Text)).GetComponent<Text>().text = "";
+            canvas.UI("Status", typeof(Text));
         }
 
         static void ErrorScene()

@@ -29,7 +29,7 @@ namespace UnityEngine
         public Quaternion localRotation
         {
             get { return localRotationValue; }
-            set { localRotationValue = value; }
+            set { localRotationValue = Quaternion.Normalize(value); }
         }
 
         public Vector3 localScale
@@ -55,7 +55,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return parentValue == null ? localRotationValue : parentValue.rotation * localRotationValue; }
-            set { localRotationValue = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
+            set { localRotationValue = Quaternion.Normalize(parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value); }
         }
 
         public Vector3 eulerAngles

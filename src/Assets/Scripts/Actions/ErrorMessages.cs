@@ -7,6 +7,9 @@ namespace Renlavex.Actions
     /// </summary>
     public static class ErrorMessages
     {
+        /// <summary>
+        /// A sound to stop was not playing.
+        /// </summary>
         public static string soundNotPlaying(SFX.Sounds sound)
         {
             return string.Format("The sound {0} is not playing", sound);
