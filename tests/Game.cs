@@ -65,7 +65,7 @@ namespace Renlavex.Tests
             SceneManager.LoadScene("Loading");
             Frames(30, () => SceneManager.GetActiveScene().name == Loading.gameScene && Em.Current != null);
             Frames(2);
-            Em.Current.Lines.Clear();
+            Em.Current?.Lines.Clear();
             return Em.Current;
         }
 

@@ -21,14 +21,14 @@ namespace Renlavex.Actions {
         /// <summary>
         /// The amount of arguments to execute this action.
         /// </summary>
-        public override int ArgumentCount => 2;
+        public override int ArgumentCount => 3;
 
         /// <summary>
         /// Performs the giving of the item by the character, without events enabled.
         /// </summary>
         /// <param name="arguments">The character that is going to give the item, the item to be given and the character to give the item to.</param>
         public Give(params string[] arguments) : base(arguments) {
-            if (arguments[0].Equals(arguments[1])) {
+            if (arguments[0].Equals(arguments[2])) {
                 throw new ActionArgumentException(this, "Target must not be the same entity");
             }
         }

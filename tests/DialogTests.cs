@@ -1,0 +1,53 @@
+using Renlavex.Entities;
+using Renlavex.UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Renlavex.Tests
+{
+    /// <summary>
+    /// Job 9: the dialog's speakers, lines, choices and its showing and hiding.
+    /// </summary>
+    public class DialogTests
+    {
+        [Fact]
+        public void Dialog_ShowsTheSpeakersAndLinesAndSendsTheChosenKey()
+        {
+            Em em = Game.Start();
+            Game.Succeed("CreatePlace(Inn, Tavern)", "CreateCharacter(Bob, B)", "CreateCharacter(Ann, A)", "SetPosition(Bob, Inn)", "SetPosition(Ann, Inn)",
+                "SetLeft(Bob)", "SetRight(Ann)", "ShowDialog()", "SetDialog(Hello [yes|Yes please] [no|No thanks])");
+            GameObject dialog = GameObject.Find("Dialog");
+            DialogueScript script = dialog.GetComponent<DialogueScript>();
+            Assert.Equal("Bob", dialog.transform.Find("Left/LeftBox/Name").GetComponent<Text>().text);
+            Assert.Equal("Ann", dialog.transform.Find("Right/RightBox/Name").GetComponent<Text>().text);
+            Assert.Same(script.leftTexture, Game.Find("Bob").GetComponentInChildren<FocusCamera>().render);
+            Assert.Same(script.rightTexture, Game.Find("Ann").GetComponentInChildren<FocusCamera>().render);
+            Assert.True(dialog.transform.Find("Dialogue").gameObject.activeSelf);
+            Transform scroller = dialog.transform.Find("Dialogue/Scroller");
+            Assert.Equal(3, scroller.childCount);
+            Assert.Equal("Hello ", scroller.GetChild(0).GetComponentInChildren<Text>().text);
+            Assert.Equal("No thanks", scroller.GetChild(2).GetComponentInChildren<Text>().text);
+            scroller.GetChild(2).GetComponentInChildren<DialogButton>().OnPointerClick(new PointerEventData(null));
+            Game.Frames(2);
+            Assert.Contains("input Selected no", em.Lines);
+        }
+
+        [Fact]
+        public void HideAndClearDialog_EmptyTheLines_HideAlsoHidesTheDialogAndItsNames()
+        {
+            Game.Start();
+            Game.Succeed("CreatePlace(Inn, Tavern)", "CreateCharacter(Bob, B)", "SetPosition(Bob, Inn)", "SetLeft(Bob)", "ShowDialog()", "SetDialog(Hello)", "HideDialog()");
+            Transform dialog = GameObject.Find("Dialog").transform;
+            Game.Frames(1);
+            Assert.Equal(0, dialog.Find("Dialogue/Scroller").childCount);
+            Assert.False(dialog.Find("Dialogue").gameObject.activeSelf);
+            Assert.Equal("", dialog.Find("Left/LeftBox/Name").GetComponent<Text>().text);
+            Game.Succeed("ShowDialog()", "SetDialog(Again)", "ClearDialog()");
+            Game.Frames(1);
+            Assert.Equal(0, dialog.Find("Dialogue/Scroller").childCount);
+            Assert.True(dialog.Find("Dialogue").gameObject.activeSelf);
+        }
+    }
+}

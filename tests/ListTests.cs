@@ -1,0 +1,37 @@
+using Renlavex.Entities;
+using Renlavex.UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace Renlavex.Tests
+{
+    /// <summary>
+    /// Job 10: the inventory list, its buttons and their clicks.
+    /// </summary>
+    public class ListTests
+    {
+        [Fact]
+        public void ShowList_ShowsTheFocusAndItsButtons_WhoseClicksActOnTheirEntity()
+        {
+            Em em = Game.Start();
+            Game.Succeed("CreatePlace(Inn, Tavern)", "CreateCharacter(Bob, B)", "SetPosition(Bob, Inn)", "CreateItem(Cup, Cup)");
+            Game.Find("Cup").GetComponent<Interactable>().Enable("Drink", null, "Drink it", true);
+            ListScript list = UIManager.list;
+            list.Add("Cup", "A cup");
+            Game.Succeed("ShowList(Bob, Pockets)");
+            Assert.True(list.gameObject.activeSelf);
+            Assert.Equal("Bob", list.nameText.text);
+            Assert.Equal("Pockets", list.descriptionText.text);
+            Assert.Same(list.renderTexture, Game.Find("Bob").GetComponentInChildren<FocusCamera>().render);
+            RadialMenuButton button = list.Find("Cup").GetComponent<RadialMenuButton>();
+            button.OnPointerClick(new PointerEventData(null));
+            Game.Frames(1);
+            Assert.Contains("input Drink Cup", em.Lines);
+            button.OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Right });
+            Assert.True(UIManager.radialMenu.gameObject.activeSelf);
+            Assert.Equal("Cup", UIManager.radialMenu.title.text);
+            Assert.Equal("Drink", UIManager.radialMenu.container.transform.GetChild(0).name);
+        }
+    }
+}
