@@ -198,6 +198,12 @@ namespace Renlavex.Example
                 lookX.axes = MouseLook.RotationAxes.MouseX;
                 lookX.enabled = false;
 
+                // the body's mesh, with the blend shapes that CharacterSliders sets from BlendSliders.csv
+                Mesh shape = new Mesh { name = "Body" };
+                shape.AddBlendShapeFrame("Body__Thin", 100f, new Vector3[0], null, null);
+                shape.AddBlendShapeFrame("Body__Heavy", 100f, new Vector3[0], null, null);
+                root.Child("Body", typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>().sharedMesh = shape;
+
                 Cameras(character, height - 0.1f);
                 Customize(root);
             });
@@ -259,6 +265,10 @@ namespace Renlavex.Example
                 hairStyles.Add(group);
             }
             customization.SetField("hairStyles", hairStyles);
+
+            // the style that the body wears, as the prefab was saved: short hair
+            hair["SHORT"].SetActive(true);
+            customization.SetField("activeHairStyle", HairStyles.SHORT).SetField("activeHairObject", hair["SHORT"]);
         }
 
         // a visible part: a mesh renderer with the blank material

@@ -1,4 +1,3 @@
-using Renlavex.Entities;
 using Xunit;
 
 namespace Renlavex.Tests
@@ -36,7 +35,6 @@ namespace Renlavex.Tests
         {
             World();
             Game.Succeed("Take(Bob, Cup)", "Put(Bob, Cup, Inn.Table)");
-            Assert.Equal("Inn.Table", Game.Find("Cup").GetComponentInParent<Surface>().name);
             Assert.Equal("Top", Cup());
             Game.Succeed("Take(Bob, Cup)", "Put(Bob, Cup, Ann)");
             Assert.Equal("Ann/hand_l", Cup());

@@ -33,5 +33,21 @@ namespace Renlavex.Tests
             Assert.Equal("Cup", UIManager.radialMenu.title.text);
             Assert.Equal("Drink", UIManager.radialMenu.container.transform.GetChild(0).name);
         }
+
+        [Fact]
+        public void RemoveClearAndHideList_TakeOutTheButtonsAndHideTheList()
+        {
+            Game.Start();
+            Game.Succeed("CreateCharacter(Bob, B)", "CreateItem(Cup, Cup)", "CreateItem(Apple, Apple)");
+            ListScript list = UIManager.list;
+            list.Add("Cup");
+            list.Add("Apple");
+            Game.Succeed("ShowList(Bob)", "RemoveFromList(Cup)");
+            Assert.Null(list.Find("Cup"));
+            Assert.NotNull(list.Find("Apple"));
+            Game.Succeed("ClearList()", "HideList()");
+            Assert.Equal(0, list.container.transform.childCount);
+            Assert.False(list.gameObject.activeSelf);
+        }
     }
 }

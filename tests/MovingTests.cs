@@ -62,16 +62,17 @@ namespace Renlavex.Tests
         public void WalkToSpot_WalksThereAndStopMovementKeepsTheCharacterWhereItIs()
         {
             GameObject bob = Bob();
-            Game.Succeed("WalkToSpot(Bob, 303, 0, 2)");
-            Assert.True(Vector3.Distance(new Vector3(303, 0, 2), bob.transform.position) < 0.5f);
+            float x = bob.transform.position.x;
+            Game.Succeed($"WalkToSpot(Bob, {x + 3}, 0, 2)");
+            Assert.True(Vector3.Distance(new Vector3(x + 3, 0, 2), bob.transform.position) < 0.5f);
 
-            Em.Current.Commands.Enqueue("start WalkToSpot(Bob, 320, 0, 2)");
+            Em.Current.Commands.Enqueue($"start WalkToSpot(Bob, {x + 20}, 0, 2)");
             Game.Frames(100);
-            Em.Current.Commands.Enqueue("stop WalkToSpot(Bob, 320, 0, 2)");
+            Em.Current.Commands.Enqueue($"stop WalkToSpot(Bob, {x + 20}, 0, 2)");
             Game.Succeed("StopMovement(Bob)");
             Vector3 stopped = bob.transform.position;
             Game.Frames(50);
-            Assert.True(stopped.x > 305);
+            Assert.True(stopped.x > x + 5);
             Assert.Equal(stopped, bob.transform.position);
         }
 
@@ -79,6 +80,7 @@ namespace Renlavex.Tests
         public void FaceAndLookAt_TurnTheCharacterAndItsEyesTowardTheTarget()
         {
             GameObject bob = Bob();
+            Game.Frames(100, () => bob.Character().Standing);
             Transform chair = Game.Find("Inn.Chair").transform, table = Game.Find("Inn.Table").transform, eyes = bob.transform.Find("Eyes");
             Game.Succeed("Face(Bob, Inn.Chair)", "LookAt(Bob, Inn.Table)");
             Assert.True(Vector3.Dot((chair.position - bob.transform.position).normalized, bob.transform.forward) > 0.99f);

@@ -95,14 +95,14 @@ namespace Renlavex.UI
             this.titleText = titleText;
             this.renderDetail = renderDetail;
             render = new RenderTexture(512, 512, 100);
-            ui.GetComponentInChildren<RadialMenuButton>().Set(this);
+            ui.GetComponentInChildren<RadialMenuButton>(true).Set(this);
         }
 
         public ButtonData(GameObject prefab, Transform parent, Selection leftClick, Selection rightClick, string name, string description, Text descriptionText2, Text descriptionText, string icon) : this(prefab, parent, leftClick, rightClick, name, description, descriptionText)
         {
             iconName = icon;
             this.descriptionText2 = descriptionText2;
-            ui.GetComponentInChildren<RadialMenuButton>().Set(this);
+            ui.GetComponentInChildren<RadialMenuButton>(true).Set(this);
         }
 
         internal void ShowDescription(bool show = true)

@@ -61,7 +61,7 @@ namespace Renlavex.UI
 
         void OnRightClick(ButtonData data)
         {
-            Entities.Interactable target = container.transform.Find(data.name).Interactable();
+            Entities.Interactable target = Entities.Place.Find(data.name).Interactable();
 
             if (target != null)
             {
@@ -71,7 +71,7 @@ namespace Renlavex.UI
 
         void OnSelected(ButtonData data)
         {
-            Entities.Interactable target = container.transform.Find(data.name).Interactable();
+            Entities.Interactable target = Entities.Place.Find(data.name).Interactable();
 
             if (target != null && target.defaultAction != null && target.defaultAction.Length > 0)
             {

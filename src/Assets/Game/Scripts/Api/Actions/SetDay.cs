@@ -15,7 +15,7 @@ namespace   Renlavex.Actions
         {
             UIManager ui = UIManager.uiManager;
 
-            RenderSettings.skybox = ui.dayForest;
+            RenderSettings.skybox = ui.daySky;
 
             foreach (MeshRenderer renderer in Object.FindObjectsOfType<MeshRenderer>())
             {
