@@ -18,12 +18,13 @@ namespace Renlavex.Tests
         }
 
         [Fact]
-        public void SetClothing_ShowsTheOutfitAndHidesThePreviousOne()
+        public void SetClothing_ShowsTheOutfitAndHidesThePreviousOneAndTheHairUnderAHood()
         {
             GameObject bob = Bob();
-            Game.Succeed("SetClothing(Bob, Noble)", "SetClothing(Bob, Beggar)");
-            Assert.True(bob.transform.Find("Outfit_BEGGAR").gameObject.activeSelf);
+            Game.Succeed("SetClothing(Bob, Noble)", "SetClothing(Bob, Bandit)");
+            Assert.True(bob.transform.Find("Outfit_BANDIT").gameObject.activeSelf);
             Assert.False(bob.transform.Find("Outfit_NOBLE").gameObject.activeSelf);
+            Assert.False(bob.transform.Find("Hair_SHORT").gameObject.activeSelf);
         }
 
         [Fact]
@@ -58,6 +59,18 @@ namespace Renlavex.Tests
             Assert.Equal("error SetExpression(Bob, Bored) \"Specified expression does not exist\"", Game.Run("SetExpression(Bob, Bored)"));
             Assert.Equal("error SetHairColor(Bob, Blue) \"Specified hair color does not exist\"", Game.Run("SetHairColor(Bob, Blue)"));
             Assert.Equal("error SetEyeColor(Bob, Red) \"Specified eye color does not exist\"", Game.Run("SetEyeColor(Bob, Red)"));
+        }
+
+        [Fact]
+        public void CharacterSliders_SetTheInterpolatedBlendShapeWeightsOfBlendSlidersCsv()
+        {
+            GameObject bob = Bob();
+            CharacterSliders sliders = bob.GetComponent<CharacterSliders>();
+            SkinnedMeshRenderer body = bob.transform.Find("Body").GetComponent<SkinnedMeshRenderer>();
+            sliders.PopulateValues();
+            sliders.values[0] = 75;
+            Game.Frames(1);
+            Assert.Equal(50, body.GetBlendShapeWeight(body.sharedMesh.GetBlendShapeIndex("Body__Heavy")));
         }
     }
 }

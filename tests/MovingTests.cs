@@ -1,4 +1,3 @@
-using System.Linq;
 using Renlavex.Controls;
 using Renlavex.Entities;
 using Renlavex.Extensions;
@@ -47,7 +46,7 @@ namespace Renlavex.Tests
             Assert.Contains("input arrived Bob position Inn.Chair", lines);
             Assert.Contains(lines, z => z.StartsWith("Bob started walking at "));
             Assert.Contains(lines, z => z.StartsWith("Bob stopped walking at "));
-            Assert.DoesNotContain(lines, z => z.Contains("Ann walking") || z.Contains("arrived Ann"));
+            Assert.DoesNotContain(lines, z => z.StartsWith("Ann ") || z.Contains("arrived Ann"));
         }
 
         [Fact]
