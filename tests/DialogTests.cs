@@ -16,8 +16,7 @@ namespace Renlavex.Tests
         public void Dialog_ShowsTheSpeakersAndLinesAndSendsTheChosenKey()
         {
             Em em = Game.Start();
-            Game.Succeed("CreatePlace(Inn, Tavern)", "CreateCharacter(Bob, B)", "CreateCharacter(Ann, A)", "SetPosition(Bob, Inn)", "SetPosition(Ann, Inn)",
-                "SetLeft(Bob)", "SetRight(Ann)", "ShowDialog()", "SetDialog(Hello [yes|Yes please] [no|No thanks])");
+            Game.Succeed("CreateCharacter(Bob, B)", "CreateCharacter(Ann, A)", "SetLeft(Bob)", "SetRight(Ann)", "ShowDialog()", "SetDialog(Hello [yes|Yes please] [no|No thanks])");
             GameObject dialog = GameObject.Find("Dialog");
             DialogueScript script = dialog.GetComponent<DialogueScript>();
             Assert.Equal("Bob", dialog.transform.Find("Left/LeftBox/Name").GetComponent<Text>().text);
@@ -30,7 +29,6 @@ namespace Renlavex.Tests
             Assert.Equal("Hello ", scroller.GetChild(0).GetComponentInChildren<Text>().text);
             Assert.Equal("No thanks", scroller.GetChild(2).GetComponentInChildren<Text>().text);
             scroller.GetChild(2).GetComponentInChildren<DialogButton>().OnPointerClick(new PointerEventData(null));
-            Game.Frames(2);
             Assert.Contains("input Selected no", em.Lines);
         }
 
@@ -38,14 +36,12 @@ namespace Renlavex.Tests
         public void HideAndClearDialog_EmptyTheLines_HideAlsoHidesTheDialogAndItsNames()
         {
             Game.Start();
-            Game.Succeed("CreatePlace(Inn, Tavern)", "CreateCharacter(Bob, B)", "SetPosition(Bob, Inn)", "SetLeft(Bob)", "ShowDialog()", "SetDialog(Hello)", "HideDialog()");
+            Game.Succeed("CreateCharacter(Bob, B)", "SetLeft(Bob)", "ShowDialog()", "SetDialog(Hello)", "HideDialog()");
             Transform dialog = GameObject.Find("Dialog").transform;
-            Game.Frames(1);
             Assert.Equal(0, dialog.Find("Dialogue/Scroller").childCount);
             Assert.False(dialog.Find("Dialogue").gameObject.activeSelf);
             Assert.Equal("", dialog.Find("Left/LeftBox/Name").GetComponent<Text>().text);
             Game.Succeed("ShowDialog()", "SetDialog(Again)", "ClearDialog()");
-            Game.Frames(1);
             Assert.Equal(0, dialog.Find("Dialogue/Scroller").childCount);
             Assert.True(dialog.Find("Dialogue").gameObject.activeSelf);
         }

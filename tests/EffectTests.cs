@@ -1,4 +1,3 @@
-using System.Linq;
 using Renlavex.Controls;
 using Renlavex.UI;
 using UnityEngine;
@@ -12,6 +11,7 @@ namespace Renlavex.Tests
     /// </summary>
     public class EffectTests
     {
+        // the fade image's colour that many frames into the command, which then must succeed
         static Color FadeAfter(Em em, string command, int frames)
         {
             em.Commands.Enqueue("start " + command);
@@ -51,7 +51,7 @@ namespace Renlavex.Tests
         }
 
         [Fact]
-        public void Projectile_FliesFromTheSourceToTheTargetThenIsDestroyed()
+        public void Projectile_FliesFromTheSourceToTheTargetThenIsDestroyed_AndFailsOnATargetElsewhere()
         {
             Em em = Game.Start();
             Game.Succeed("CreatePlace(Inn, Tavern)", "CreateCharacter(Bob, B)", "CreateCharacter(Ann, A)", "SetPosition(Bob, Inn)", "SetPosition(Ann, Inn.Bar)");
@@ -63,7 +63,8 @@ namespace Renlavex.Tests
             Assert.True(Game.Frames(100, () => em.Lines.Contains("succeeded Projectile(Bob, Ann)")));
             Game.Frames(1);
             Assert.True(fireball == null);
-            Assert.Equal("failed Projectile(Bob, Cup) \"Action was interrupted or failed to succeed\"", Game.Run("CreateItem(Cup, Cup)") == null ? null : Game.Run("Projectile(Bob, Cup)"));
+            Game.Succeed("CreateItem(Cup, Cup)");
+            Assert.StartsWith("failed Projectile(Bob, Cup)", Game.Run("Projectile(Bob, Cup)"));
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace Renlavex.Tests
             return em;
         }
 
-        // the main camera put above the point, looking down, and a click of the button at the screen's middle
+        // the main camera put above the point, looking down (the stand-in's Cinemachine moves no camera), and a click of the button at the screen's middle
         static void Click(Vector3 point, int button)
         {
             CameraControl.MainCamera.transform.position = point + Vector3.up * 10;

@@ -1,6 +1,5 @@
 using Renlavex.Entities;
 using Renlavex.UI;
-using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
@@ -15,7 +14,7 @@ namespace Renlavex.Tests
         public void ShowList_ShowsTheFocusAndItsButtons_WhoseClicksActOnTheirEntity()
         {
             Em em = Game.Start();
-            Game.Succeed("CreatePlace(Inn, Tavern)", "CreateCharacter(Bob, B)", "SetPosition(Bob, Inn)", "CreateItem(Cup, Cup)");
+            Game.Succeed("CreateCharacter(Bob, B)", "CreateItem(Cup, Cup)");
             Game.Find("Cup").GetComponent<Interactable>().Enable("Drink", null, "Drink it", true);
             ListScript list = UIManager.list;
             list.Add("Cup", "A cup");
@@ -26,7 +25,6 @@ namespace Renlavex.Tests
             Assert.Same(list.renderTexture, Game.Find("Bob").GetComponentInChildren<FocusCamera>().render);
             RadialMenuButton button = list.Find("Cup").GetComponent<RadialMenuButton>();
             button.OnPointerClick(new PointerEventData(null));
-            Game.Frames(1);
             Assert.Contains("input Drink Cup", em.Lines);
             button.OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Right });
             Assert.True(UIManager.radialMenu.gameObject.activeSelf);
