@@ -54,7 +54,6 @@ namespace Renlavex.Example
 
                 CreateItem("Cup", new Vector3(0.1f, 0.15f, 0.1f)),
                 CreateItem("Apple", new Vector3(0.1f, 0.1f, 0.1f)),
-                CreateItem("Sword", new Vector3(0.1f, 1f, 0.05f)),
 
                 Host.Prefab(Projectile.Projectiles.Fireball.ToString(), Fireball),
                 Host.Prefab(Projectile.Projectiles.Fireball1.ToString(), Fireball),
@@ -221,7 +220,6 @@ namespace Renlavex.Example
             }
             SkinnedMeshRenderer face = root.Child("Face", typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>();
             face.sharedMesh = mesh;
-            face.sharedMaterial = Art.standard;
             customization.SetField("blendshapeObjects", new List<GameObject> { face.gameObject });
 
             List<Customization.OutfitGroup> outfits = new List<Customization.OutfitGroup>();

@@ -99,9 +99,7 @@ namespace Renlavex.Example
             GameObject camera = new GameObject("Main Camera", typeof(Camera), typeof(CinemachineBrain), typeof(Sound), typeof(CameraControl));
             camera.tag = "MainCamera";
             camera.transform.position = new Vector3(0, 3, -6);
-            camera.GetComponent<CameraControl>()
-                .SetField("brain", camera.GetComponent<CinemachineBrain>())
-                .SetField("curve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+            camera.GetComponent<CameraControl>().SetField("brain", camera.GetComponent<CinemachineBrain>());
         }
 
         // the dialog: its lines (Dialogue/Scroller), the speakers' pictures, and their names (Left/LeftBox, Right/RightBox)

@@ -28,10 +28,6 @@ namespace Renlavex.Controls
         public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
             CharacterAnimation animation = animator.GetComponentInParent<CharacterAnimation>();
-            if (!animation)
-            {
-                return;
-            }
 
             if (interrupted == stateInfo.shortNameHash)
             {
@@ -45,10 +41,6 @@ namespace Renlavex.Controls
         public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
             CharacterAnimation animation = animator.GetComponentInParent<CharacterAnimation>();
-            if (!animation)
-            {
-                return;
-            }
 
             Call(animation, stateInfo.shortNameHash, CharacterAnimation.AnimationExitEvent.OnFinished);
 

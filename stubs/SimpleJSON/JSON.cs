@@ -33,32 +33,22 @@ namespace SimpleJSON
             }
         }
 
-        /// <summary>A string's text, null for JSON null, else the JSON text (numbers, true, false, objects, arrays).</summary>
-        public string Value
-        {
-            get
-            {
-                switch (element.ValueKind)
-                {
-                    case JsonValueKind.String:
-                        return element.GetString();
-                    case JsonValueKind.Null:
-                        return null;
-                    default:
-                        return element.GetRawText();
-                }
-            }
-        }
-
-        /// <summary>The node's Value; null for a missing node.</summary>
+        /// <summary>A string's text, null for JSON null or a missing node, else the JSON text (numbers, true, false, objects, arrays).</summary>
         public static implicit operator string(JSONNode d)
         {
-            return d == null ? null : d.Value;
-        }
-
-        public override string ToString()
-        {
-            return element.GetRawText();
+            if (d == null)
+            {
+                return null;
+            }
+            switch (d.element.ValueKind)
+            {
+                case JsonValueKind.String:
+                    return d.element.GetString();
+                case JsonValueKind.Null:
+                    return null;
+                default:
+                    return d.element.GetRawText();
+            }
         }
     }
 }

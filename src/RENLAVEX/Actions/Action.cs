@@ -103,7 +103,7 @@ namespace Renlavex.Actions {
                 }
 
                 if (type.IsInterface || typeof(Component).IsAssignableFrom(type)) {
-                    GameObject found = Arguments[i] == null ? null : Place.Find(Arguments[i]);
+                    GameObject found = Place.Find(Arguments[i]);
                     if (!found || !found.GetComponents<Component>().Any(type.IsInstanceOfType)) {
                         string kind = (type.IsInterface ? type.Name.Substring(1) : type.Name).ToLower();
                         throw new ActionArgumentException(this, string.Format("The specified {0} '{1}' does not exist", kind, Arguments[i]), Arguments[i]);
@@ -145,7 +145,7 @@ namespace Renlavex.Actions {
         /// Ends the action as succeeded.
         /// </summary>
         protected void Succeed() {
-            if (Status == Status.Running || Status == Status.Ready) {
+            if (Status == Status.Running) {
                 Status = Status.Succeeded;
                 Messenger.Unlisten(this);
                 OnSucceed();
@@ -164,7 +164,7 @@ namespace Renlavex.Actions {
         /// </summary>
         /// <param name="message">Why it failed.</param>
         protected void Fail(string message) {
-            if (Status == Status.Running || Status == Status.Ready) {
+            if (Status == Status.Running) {
                 Status = Status.Failed;
                 StatusMessage = message;
                 Messenger.Unlisten(this);

@@ -84,7 +84,7 @@ namespace Renlavex.Actions {
         /// Moves and turns the character; succeeds when it is in place.
         /// </summary>
         protected override void OnUpdate() {
-            float t = character.controls.alignTime > 0 ? Mathf.Min((Time.time - startTime) / character.controls.alignTime, 1) : 1;
+            float t = Mathf.Min((Time.time - startTime) / character.controls.alignTime, 1);
             character.transform.position = Vector3.Lerp(fromPosition, toPosition, t);
             character.transform.rotation = Quaternion.Slerp(fromRotation, toRotation, t);
             if (t >= 1) {

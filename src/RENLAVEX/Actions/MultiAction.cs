@@ -85,7 +85,7 @@ namespace Renlavex.Actions {
         /// Stops the step that still runs (the action was stopped, or it failed).
         /// </summary>
         protected override void OnFail() {
-            if (actions != null && current < actions.Count && actions[current] != null) {
+            if (actions != null) {
                 actions[current].Stop();
             }
         }

@@ -54,8 +54,7 @@ namespace Renlavex.Actions {
         /// Starts the animation and its sound.
         /// </summary>
         protected override void OnStart() {
-            GameObject target = Place.Find(Arguments[0]);
-            Furniture furniture = target ? target.Furniture() : null;
+            Furniture furniture = Place.Find(Arguments[0]).Furniture();
             if (!furniture) {
                 Fail(string.Format("The specified furniture '{0}' does not exist", Arguments[0]));
                 return;
@@ -71,14 +70,7 @@ namespace Renlavex.Actions {
             AnimationClip clip = animator.GetAnimationClip(Animation);
             endTime = Time.time + (clip ? clip.length : 0);
 
-            AudioClip sound = UIManager.uiManager && UIManager.uiManager.sfx ? UIManager.uiManager.sfx.Get(furniture is Portal ? DoorSound : OtherSound) : null;
-            Renlavex.Entities.Sound source = furniture.GetComponent<Renlavex.Entities.Sound>();
-            if (!source) {
-                source = CameraControl.Sound;
-            }
-            if (sound && source) {
-                source.Play(sound);
-            }
+            CameraControl.Sound.Play(UIManager.uiManager.sfx.Get(furniture is Portal ? DoorSound : OtherSound));
         }
 
         /// <summary>

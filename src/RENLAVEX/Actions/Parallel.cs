@@ -26,8 +26,8 @@ namespace Renlavex.Actions {
         /// Performs the actions at the same time.
         /// </summary>
         /// <param name="actions">The actions to perform.</param>
-        public Parallel(params Action[] actions) : base(actions.Where(z => z != null).Select(z => z.ToString()).ToArray()) {
-            this.actions = actions.Where(z => z != null).ToArray();
+        public Parallel(params Action[] actions) : base(actions.Select(z => z.ToString()).ToArray()) {
+            this.actions = actions;
         }
 
         /// <summary>

@@ -59,11 +59,6 @@ namespace Renlavex.Actions {
         /// Succeeds when the character is at the position.
         /// </summary>
         protected override void OnUpdate() {
-            if (!target) {
-                Fail("The specified position no longer exists");
-                return;
-            }
-
             if (reachCondition) {
                 Succeed();
             }

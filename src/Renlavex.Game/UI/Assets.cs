@@ -14,8 +14,8 @@ namespace Renlavex
     public static class Assets
     {
         /// <summary>
-        /// The files under the folder (from the current folder, else from the program's) that match the pattern,
-        /// each as an asset named after its file; none when the folder is missing.
+        /// The PNG files under the folder (from the current folder, else from the program's) that match the pattern,
+        /// each as a texture named after its file; none when the folder is missing.
         /// </summary>
         public static List<T> Load<T>(string folder, string pattern, SearchOption option) where T : Object
         {
@@ -30,25 +30,15 @@ namespace Renlavex
             {
                 foreach (string file in Directory.GetFiles(folder, pattern, option).OrderBy(z => z))
                 {
-                    T asset = (T)Load(typeof(T), file);
+                    // a PNG gives its width and height (big-endian) at bytes 16 and 20
+                    byte[] bytes = File.ReadAllBytes(file);
+                    Object asset = new Texture2D(BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(20)));
                     asset.name = Path.GetFileNameWithoutExtension(file);
-                    assets.Add(asset);
+                    assets.Add((T)asset);
                 }
             }
 
             return assets;
-        }
-
-        private static Object Load(Type type, string file)
-        {
-            if (type == typeof(Texture2D))
-            {
-                // a PNG gives its width and height (big-endian) at bytes 16 and 20
-                byte[] bytes = File.ReadAllBytes(file);
-                return new Texture2D(BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(20)));
-            }
-
-            return (Object)Activator.CreateInstance(type, true);
         }
     }
 }

@@ -7,9 +7,9 @@ namespace Renlavex.Entities
     /// </summary>
     public class Furniture : Entity
     {
-        // the visible part (the "Mesh" child); the whole object where there is none
-        [SerializeField] internal GameObject mesh;
-        [SerializeField] internal bool requiresAgentToOpen;
+        // the visible part (the "Mesh" child)
+        [SerializeField] private Transform mesh;
+        [SerializeField] private bool requiresAgentToOpen;
 
         /// <summary>
         /// The animation that a character plays to open the furniture.
@@ -24,25 +24,18 @@ namespace Renlavex.Entities
         {
             if (mesh == null)
             {
-                Transform child = transform.Find("Mesh");
-
-                if (child)
-                {
-                    mesh = child.gameObject;
-                }
+                mesh = transform.Find("Mesh");
             }
         }
 
         public void Hide()
         {
-            Visible.SetActive(false);
+            mesh.gameObject.SetActive(false);
         }
 
         public void Show()
         {
-            Visible.SetActive(true);
+            mesh.gameObject.SetActive(true);
         }
-
-        private GameObject Visible => mesh ? mesh : gameObject;
     }
 }

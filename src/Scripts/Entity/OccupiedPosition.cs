@@ -35,10 +35,5 @@ namespace Renlavex.Entities
         {
             occupant = entity;
         }
-
-        public void Free()
-        {
-            occupant = null;
-        }
     }
 }

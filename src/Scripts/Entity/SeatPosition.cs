@@ -14,12 +14,7 @@ namespace Renlavex.Entities
         // names the position after its seat
         internal void UpdateName()
         {
-            Seat seat = GetComponentInParent<Seat>();
-
-            if (seat)
-            {
-                name = $"{seat.name}.{name}";
-            }
+            name = $"{GetComponentInParent<Seat>().name}.{name}";
         }
     }
 }

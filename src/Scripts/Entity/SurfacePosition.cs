@@ -9,17 +9,6 @@ namespace Renlavex.Entities
     {
         public Transform[] groundLevelPositions;
 
-        private void Awake()
-        {
-            // an item that the scene puts on the position occupies it
-            Item item = GetComponentInChildren<Item>();
-
-            if (item)
-            {
-                Occupy(item);
-            }
-        }
-
         // the ground-level position nearest to relative; the position itself when it has none
         public Transform GetGroundPosition(Transform relative)
         {

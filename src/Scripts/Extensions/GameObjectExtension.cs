@@ -47,15 +47,10 @@ namespace Renlavex.Extensions
         }
 
         /// <summary>
-        /// The child of that name or, when recursive, the nearest descendant of that name (inactive ones too).
+        /// The nearest descendant of that name (inactive ones too); the callers all ask for a recursive search.
         /// </summary>
         public static Transform Find(this Transform transform, string name, bool recursive)
         {
-            if (!recursive)
-            {
-                return transform.Find(name);
-            }
-
             Queue<Transform> queue = new Queue<Transform>();
             queue.Enqueue(transform);
 
@@ -98,19 +93,7 @@ namespace Renlavex.Extensions
 
         public static Interactable Interactable(this GameObject gameObject) => Get<Interactable>(gameObject);
 
-        public static Position Position(this GameObject gameObject) => Get<Position>(gameObject);
-
         public static Entity Entity(this Transform transform) => Get<Entity>(transform);
-
-        public static Character Character(this Transform transform) => Get<Character>(transform);
-
-        public static Item Item(this Transform transform) => Get<Item>(transform);
-
-        public static Place Place(this Transform transform) => Get<Place>(transform);
-
-        public static Furniture Furniture(this Transform transform) => Get<Furniture>(transform);
-
-        public static Interactable Interactable(this Transform transform) => Get<Interactable>(transform);
 
         public static Position Position(this Transform transform) => Get<Position>(transform);
 
@@ -119,7 +102,7 @@ namespace Renlavex.Extensions
         /// </summary>
         public static Place CurrentPlace(this GameObject gameObject)
         {
-            return gameObject ? gameObject.GetComponentInParent<Place>() : null;
+            return gameObject.GetComponentInParent<Place>();
         }
 
         // the component of that type on the object; null when the object or the component is missing

@@ -5,19 +5,16 @@ namespace UnityEngine.AI
 {
     /// <summary>
     /// SetDestination makes the agent move its transform straight toward the destination at speed (units per
-    /// second of Time.deltaTime), turning to face the way it walks, until it is within stoppingDistance.
+    /// second of Time.deltaTime), turning to face the way it walks, until it is there.
     /// Disabling the agent drops its path.
     /// </summary>
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public float stoppingDistance;
 
         [NonSerialized] private bool hasPath;
         [NonSerialized] private Vector3 target;
         [NonSerialized] private Vector3 currentVelocity;
-
-        [NonSerialized] public bool isStopped;
 
         /// <summary>True while enabled on an active object.</summary>
         public bool isOnNavMesh { get { return isActiveAndEnabled; } }
@@ -27,9 +24,6 @@ namespace UnityEngine.AI
 
         /// <summary>Straight-line distance to the destination, 0 without a path.</summary>
         public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, target) : 0f; } }
-
-        /// <summary>The destination, or the agent's position without a path.</summary>
-        public Vector3 destination { get { return hasPath ? target : transform.position; } }
 
         public bool SetDestination(Vector3 target)
         {
@@ -43,32 +37,27 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public void ResetPath()
+        private void OnDisable()
         {
             hasPath = false;
             currentVelocity = Vector3.zero;
         }
 
-        private void OnDisable()
-        {
-            ResetPath();
-        }
-
         internal override void EngineUpdate()
         {
             currentVelocity = Vector3.zero;
-            if (!hasPath || isStopped || Time.deltaTime <= 0f)
+            if (!hasPath || Time.deltaTime <= 0f)
             {
                 return;
             }
             Vector3 position = transform.position;
             Vector3 toTarget = target - position;
             float distance = toTarget.magnitude;
-            if (distance <= stoppingDistance)
+            if (distance <= 0f)
             {
                 return;
             }
-            float step = Mathf.Min(speed * Time.deltaTime, distance - stoppingDistance);
+            float step = Mathf.Min(speed * Time.deltaTime, distance);
             Vector3 next = step >= distance ? target : position + toTarget * (step / distance);
             transform.position = next;
             currentVelocity = (next - position) / Time.deltaTime;

@@ -1,14 +1,7 @@
-// Stand-in for UnityEngine.Animations (Unity can't be had here): the namespace, with its Axis flags.
-using System;
-
+// Stand-in for UnityEngine.Animations (Unity can't be had here): only the namespace, which a script names in a using, with its Axis type.
 namespace UnityEngine.Animations
 {
-    [Flags]
     public enum Axis
     {
-        None = 0,
-        X = 1,
-        Y = 2,
-        Z = 4
     }
 }

@@ -1,17 +1,7 @@
-// Stand-in for UnityEngine.Assertions (Unity can't be had here): a failed assertion is logged as an error.
+// Stand-in for UnityEngine.Assertions (Unity can't be had here): only the namespace, which a script names in a using, with its Assert type.
 namespace UnityEngine.Assertions
 {
-    /// <summary>
-    /// Checks that log an error when they fail.
-    /// </summary>
     public static class Assert
     {
-        public static void IsTrue(bool condition, string message = null)
-        {
-            if (!condition)
-            {
-                Debug.LogError("Assertion failed. " + message);
-            }
-        }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
         public AnimationEvent[] events
         {
             get { return eventList.ToArray(); }
-            set { eventList = new List<AnimationEvent>(value); }
         }
 
         public void AddEvent(AnimationEvent evt)
@@ -27,7 +26,5 @@ namespace UnityEngine
         public float time;
         public string functionName = "";
         public string stringParameter = "";
-        public float floatParameter;
-        public int intParameter;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's AnimationCurve and Keyframe (Unity can't be had here): Hermite interpolation between keys, clamped at the ends.
+// Stand-in for UnityEngine's AnimationCurve and Keyframe (Unity can't be had here): Hermite interpolation (flat tangents) between keys, clamped at the ends.
 using System;
 
 namespace UnityEngine
@@ -8,25 +8,13 @@ namespace UnityEngine
     {
         [SerializeField] private Keyframe[] m_Keys;
 
-        public AnimationCurve() : this(new Keyframe[0]) { }
-
+        /// <summary>The keys, given in order of time.</summary>
         public AnimationCurve(params Keyframe[] keys)
         {
-            this.keys = keys;
+            m_Keys = keys;
         }
 
-        /// <summary>The keys, sorted by time.</summary>
-        public Keyframe[] keys
-        {
-            get { return (Keyframe[])m_Keys.Clone(); }
-            set
-            {
-                m_Keys = (Keyframe[])value.Clone();
-                Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
-            }
-        }
-
-        /// <summary>The value at time: the first or last key's value outside the keys, else the cubic Hermite between the two keys around it (outTangent, inTangent).</summary>
+        /// <summary>The value at time: the first or last key's value outside the keys, else the cubic Hermite (flat tangents) between the two keys around it.</summary>
         public float Evaluate(float time)
         {
             if (m_Keys.Length == 0)
@@ -49,9 +37,7 @@ namespace UnityEngine
                     }
                     float s = (time - k0.time) / dt, s2 = s * s, s3 = s2 * s;
                     return (2f * s3 - 3f * s2 + 1f) * k0.value
-                        + (s3 - 2f * s2 + s) * dt * k0.outTangent
-                        + (-2f * s3 + 3f * s2) * k1.value
-                        + (s3 - s2) * dt * k1.inTangent;
+                        + (-2f * s3 + 3f * s2) * k1.value;
                 }
             }
             return m_Keys[m_Keys.Length - 1].value;
@@ -61,19 +47,13 @@ namespace UnityEngine
     [Serializable]
     public struct Keyframe
     {
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
+        public Keyframe(float time, float value)
         {
             this.time = time;
             this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
         }
 
         public float time { get; set; }
         public float value { get; set; }
-        public float inTangent { get; set; }
-        public float outTangent { get; set; }
     }
 }

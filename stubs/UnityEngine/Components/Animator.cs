@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -10,14 +9,13 @@ namespace UnityEngine
     /// A trigger (or Play) enters the state of that name at the next engine update: the controller's
     /// StateMachineBehaviours get OnStateEnter, the clip's AnimationEvents are sent at their time, and
     /// OnStateExit comes once the clip's length has passed (1 second when the controller has no clip of
-    /// that name); then the animator is in no state. Bools and floats are only kept.
+    /// that name); then the animator is in no state. Bools are only kept; nothing reads floats back.
     /// </summary>
     public class Animator : Behaviour
     {
         private const float defaultLength = 1f;
 
         public RuntimeAnimatorController runtimeAnimatorController;
-        public float speed = 1f;
 
         [NonSerialized] private Dictionary<string, bool> bools = new Dictionary<string, bool>();
         [NonSerialized] private Dictionary<string, float> floats = new Dictionary<string, float>();
@@ -39,7 +37,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
         public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { return floats.TryGetValue(name, out float value) ? value : 0f; }
 
         public void SetTrigger(string name)
         {
@@ -73,7 +70,7 @@ namespace UnityEngine
         {
             if (state != null)
             {
-                stateTime += Time.deltaTime * speed;
+                stateTime += Time.deltaTime;
                 SendEvents();
                 if (state != null && stateTime >= stateLength)
                 {
@@ -108,7 +105,7 @@ namespace UnityEngine
             AnimatorStateInfo info = StateInfo();
             foreach (StateMachineBehaviour behaviour in Behaviours())
             {
-                Call(() => behaviour.OnStateEnter(this, info, 0));
+                Host.Call(() => behaviour.OnStateEnter(this, info, 0));
             }
             SendEvents();
         }
@@ -120,13 +117,13 @@ namespace UnityEngine
             stateClip = null;
             foreach (StateMachineBehaviour behaviour in Behaviours())
             {
-                Call(() => behaviour.OnStateExit(this, info, 0));
+                Host.Call(() => behaviour.OnStateExit(this, info, 0));
             }
         }
 
         private AnimatorStateInfo StateInfo()
         {
-            return new AnimatorStateInfo(state, stateLength, stateLength > 0f ? stateTime / stateLength : 1f);
+            return new AnimatorStateInfo(state, stateLength > 0f ? stateTime / stateLength : 1f);
         }
 
         /// <summary>The controller's behaviours, copied once for this animator.</summary>
@@ -140,19 +137,7 @@ namespace UnityEngine
             return behaviours;
         }
 
-        private static void Call(System.Action callback)
-        {
-            try
-            {
-                callback();
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
-        }
-
-        /// <summary>Sends each event of the playing clip whose time has come, once.</summary>
+        /// <summary>Sends each event of the playing clip whose time has come, once (the receivers here take no parameter).</summary>
         private void SendEvents()
         {
             if (stateClip == null)
@@ -164,57 +149,22 @@ namespace UnityEngine
                 if (evt.time <= stateTime && !sentEvents.Contains(evt))
                 {
                     sentEvents.Add(evt);
-                    Send(evt);
+                    gameObject.SendMessage(evt.functionName, SendMessageOptions.DontRequireReceiver);
                 }
             }
-        }
-
-        /// <summary>Calls functionName with the parameter that its receiver takes (none, string, float, int or the event).</summary>
-        private void Send(AnimationEvent evt)
-        {
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            MethodInfo method = GetComponents<MonoBehaviour>()
-                .SelectMany(c => c.GetType().GetMethods(flags))
-                .FirstOrDefault(m => m.Name == evt.functionName && m.GetParameters().Length <= 1);
-            if (method == null)
-            {
-                return;
-            }
-            ParameterInfo[] parameters = method.GetParameters();
-            if (parameters.Length == 0)
-            {
-                gameObject.SendMessage(evt.functionName, SendMessageOptions.DontRequireReceiver);
-                return;
-            }
-            Type type = parameters[0].ParameterType;
-            object value = type == typeof(string) ? evt.stringParameter
-                : type == typeof(float) ? evt.floatParameter
-                : type == typeof(int) ? evt.intParameter
-                : (object)evt;
-            gameObject.SendMessage(evt.functionName, value, SendMessageOptions.DontRequireReceiver);
         }
     }
 
     /// <summary>The state that an Animator entered, as its StateMachineBehaviours see it.</summary>
     public struct AnimatorStateInfo
     {
-        internal AnimatorStateInfo(string name, float length, float normalizedTime)
+        internal AnimatorStateInfo(string name, float normalizedTime)
         {
             shortNameHash = Animator.StringToHash(name);
-            fullPathHash = Animator.StringToHash("Base Layer." + name);
-            this.length = length;
             this.normalizedTime = normalizedTime;
         }
 
         public int shortNameHash { get; }
-        public int fullPathHash { get; }
-        public float length { get; }
         public float normalizedTime { get; }
-
-        public bool IsName(string name)
-        {
-            int hash = Animator.StringToHash(name);
-            return hash == shortNameHash || hash == fullPathHash;
-        }
     }
 }

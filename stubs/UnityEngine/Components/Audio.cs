@@ -14,18 +14,13 @@ namespace UnityEngine
         [NonSerialized] private bool playing;
         [NonSerialized] private float playedTime;
 
-        /// <summary>True from Play until the clip's length has passed (for ever when loop) or Stop, while enabled on an active object.</summary>
+        /// <summary>True from Play until the clip's length has passed (for ever when loop), while enabled on an active object.</summary>
         public bool isPlaying { get { return playing && isActiveAndEnabled; } }
 
         public void Play()
         {
             playing = clip != null;
             playedTime = 0f;
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
 
         internal override void EngineUpdate()

@@ -7,7 +7,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         /// <summary>Vertical, in degrees.</summary>
-        public float fieldOfView = 60f;
+        private const float fieldOfView = 60f;
+
         public int cullingMask = -1;
         public RenderTexture targetTexture;
 

@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine's Collider, BoxCollider and CapsuleCollider (Unity can't be had here): world-space axis-aligned bounds, no simulation.
 namespace UnityEngine
 {
-    /// <summary>Seen by Physics.Raycast and the trigger messages (Physics.EngineStep) while enabled on an active scene object.</summary>
+    /// <summary>Seen by Physics.Raycast and the trigger messages (Physics.EngineStep) while on an active scene object.</summary>
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
 
         /// <summary>World-space axis-aligned box around the collider.</summary>

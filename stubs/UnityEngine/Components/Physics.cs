@@ -13,12 +13,12 @@ namespace UnityEngine
         private static HashSet<ColliderPair> overlaps = new HashSet<ColliderPair>();
         private static Collider mouseOver;
 
-        /// <summary>Nearest enabled collider of an active scene object on a layer of layerMask whose bounds the ray enters within maxDistance (a ray starting inside a collider doesn't hit it).</summary>
+        /// <summary>Nearest collider of an active scene object on a layer of layerMask whose bounds the ray enters within maxDistance (a ray starting inside a collider doesn't hit it).</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = new RaycastHit();
             bool found = false;
-            foreach (Collider collider in Colliders())
+            foreach (Collider collider in Object.FindObjectsOfType<Collider>())
             {
                 if ((layerMask & (1 << collider.gameObject.layer)) == 0)
                 {
@@ -38,20 +38,15 @@ namespace UnityEngine
             return found;
         }
 
-        private static IEnumerable<Collider> Colliders()
-        {
-            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled);
-        }
-
         /// <summary>
         /// Called by the Host once a frame. Pairs of colliders (on different objects, at least one a trigger)
         /// whose bounds overlap get OnTriggerEnter the first frame, OnTriggerStay after, and OnTriggerExit once they
         /// don't (or one is gone), each object with the other collider. The collider under the mouse, seen from
-        /// Camera.main, gets OnMouseEnter, then OnMouseOver every frame, and OnMouseExit when it leaves.
+        /// Camera.main, gets OnMouseOver every frame, and OnMouseExit when it leaves.
         /// </summary>
         internal static void EngineStep()
         {
-            Collider[] colliders = Colliders().ToArray();
+            Collider[] colliders = Object.FindObjectsOfType<Collider>();
             HashSet<ColliderPair> current = new HashSet<ColliderPair>();
             for (int i = 0; i < colliders.Length; i++)
             {
@@ -90,10 +85,6 @@ namespace UnityEngine
             }
             if (over != null)
             {
-                if (!ReferenceEquals(mouseOver, over))
-                {
-                    over.gameObject.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
-                }
                 over.gameObject.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
             }
             mouseOver = over;

@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public bool enabled = true;
-
         private Material[] sharedMaterialArray = new Material[0];
         [NonSerialized] private bool instanced;
 
@@ -21,12 +19,6 @@ namespace UnityEngine
                 materials[0] = value;
                 sharedMaterialArray = materials;
             }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])sharedMaterialArray.Clone(); }
-            set { sharedMaterialArray = (Material[])value.Clone(); }
         }
 
         /// <summary>The first material; the first get gives this renderer its own copies of its materials; set uses the material as it is.</summary>
@@ -50,12 +42,7 @@ namespace UnityEngine
             get
             {
                 InstanceMaterials();
-                return sharedMaterials;
-            }
-            set
-            {
-                sharedMaterials = value;
-                instanced = true;
+                return (Material[])sharedMaterialArray.Clone();
             }
         }
 

@@ -6,8 +6,6 @@ namespace UnityEngine
     /// </summary>
     public static class Application
     {
-        public static bool isPlaying => Host.IsRunning;
-
         /// <summary>
         /// Ends the Host's loop at the end of this frame, after OnApplicationQuit.
         /// </summary>

@@ -24,22 +24,11 @@ namespace UnityEngine
 
         internal override Object NameHolder => gameObjectValue;
 
-        public string tag
-        {
-            get { return gameObjectValue.tag; }
-            set { gameObjectValue.tag = value; }
-        }
-
         /// <summary>
         /// Called by the Host once per frame, after Update and the coroutines, while the object is active (and a Behaviour enabled).
         /// </summary>
         internal virtual void EngineUpdate()
         {
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObjectValue.GetComponent(type);
         }
 
         public T GetComponent<T>()
@@ -65,26 +54,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             return gameObjectValue.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string methodName)
-        {
-            gameObjectValue.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            gameObjectValue.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            gameObjectValue.SendMessage(methodName, options);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            gameObjectValue.SendMessage(methodName, value, options);
         }
     }
 }

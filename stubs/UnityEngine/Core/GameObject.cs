@@ -21,10 +21,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         /// <summary>
         /// A new active root object with these components (a RectTransform among them replaces the transform).
         /// </summary>
@@ -34,18 +30,13 @@ namespace UnityEngine
             SetTransform(Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform());
             Host.Register(this);
 
-            Host.BeginDefer();
-            try
+            Host.Defer(() =>
             {
                 foreach (Type type in components)
                 {
                     AddComponent(type);
                 }
-            }
-            finally
-            {
-                Host.EndDefer();
-            }
+            });
         }
 
         // a copy of the original without components or children (see Hierarchy)
@@ -117,12 +108,10 @@ namespace UnityEngine
             {
                 foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 {
-                    foreach (Type required in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                    Type required = require.m_Type0;
+                    if (GetComponent(required) == null && !adding.Exists(required.IsAssignableFrom))
                     {
-                        if (required != null && !required.IsAbstract && GetComponent(required) == null && !adding.Exists(required.IsAssignableFrom))
-                        {
-                            AddComponent(required);
-                        }
+                        AddComponent(required);
                     }
                 }
             }
@@ -166,14 +155,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (Component component in components)
-            {
-                if (component is T t)
-                {
-                    return t;
-                }
-            }
-            return default(T);
+            return (T)(object)GetComponent(typeof(T));
         }
 
         public T[] GetComponents<T>()
@@ -241,37 +223,22 @@ namespace UnityEngine
 
         /* ==================== messages ==================== */
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             SendMessage(methodName, null, options);
         }
 
         /// <summary>
-        /// Calls the method of that name (with the value, when it takes one) on every MonoBehaviour of the object.
+        /// Calls the method of that name (with the value, when it takes one) on every MonoBehaviour of the object; none is no error.
         /// </summary>
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            bool received = false;
             foreach (Component component in components.ToArray())
             {
                 if (component is MonoBehaviour && !component.destroyed)
                 {
-                    received |= Messages.Send(component, methodName, value);
+                    Messages.Send(component, methodName, value);
                 }
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError(string.Format("SendMessage {0} has no receiver!", methodName));
             }
         }
 

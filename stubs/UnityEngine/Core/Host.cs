@@ -20,7 +20,7 @@ namespace UnityEngine
         /// <summary>
         /// Unscaled seconds per frame.
         /// </summary>
-        public static float Step = 0.02f;
+        internal const float Step = 0.02f;
 
         private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         private static readonly List<GameObject> objects = new List<GameObject>();
@@ -57,18 +57,13 @@ namespace UnityEngine
         /// </summary>
         public static GameObject Prefab(string name, Action<GameObject> build)
         {
-            GameObject root;
-            BeginDefer();
-            try
+            GameObject root = null;
+            Defer(() =>
             {
                 root = new GameObject(name);
                 root.isAsset = true;
                 build(root);
-            }
-            finally
-            {
-                EndDefer();
-            }
+            });
             return root;
         }
 
@@ -118,24 +113,10 @@ namespace UnityEngine
             {
                 if (component.live)
                 {
-                    try
-                    {
-                        component.EngineUpdate();
-                    }
-                    catch (Exception e)
-                    {
-                        Debug.LogException(e);
-                    }
+                    Call(component.EngineUpdate);
                 }
             }
-            try
-            {
-                Physics.EngineStep();
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
+            Call(Physics.EngineStep);
 
             Send("LateUpdate");
             Resume(true);
@@ -184,14 +165,7 @@ namespace UnityEngine
         /// </summary>
         public static void Clear()
         {
-            foreach (GameObject gameObject in objects.ToArray())
-            {
-                if (!gameObject.destroyed && gameObject.transform.parent == null && !gameObject.isAsset)
-                {
-                    DestroyNow(gameObject);
-                }
-            }
-            Compact();
+            DestroyScene(true);
             toStart.Clear();
             toDestroy.Clear();
             coroutines.Clear();
@@ -251,30 +225,38 @@ namespace UnityEngine
             }
             string name = sceneToLoad;
             sceneToLoad = null;
+            DestroyScene(false);
+            activeScene = name;
+            Defer(() => Call(scenes[name]));
+            return true;
+        }
+
+        // destroys every root scene object now (but those kept by DontDestroyOnLoad, unless all)
+        private static void DestroyScene(bool all)
+        {
             foreach (GameObject gameObject in objects.ToArray())
             {
-                if (!gameObject.destroyed && gameObject.transform.parent == null && !gameObject.isAsset && !gameObject.dontDestroyOnLoad)
+                if (!gameObject.destroyed && gameObject.transform.parent == null && !gameObject.isAsset && (all || !gameObject.dontDestroyOnLoad))
                 {
                     DestroyNow(gameObject);
                 }
             }
             Compact();
-            activeScene = name;
+        }
 
-            BeginDefer();
+        /// <summary>
+        /// Runs the callback; an exception in it is logged with Debug.LogException and goes no further.
+        /// </summary>
+        internal static void Call(Action callback)
+        {
             try
             {
-                scenes[name]();
+                callback();
             }
             catch (Exception e)
             {
                 Debug.LogException(e);
             }
-            finally
-            {
-                EndDefer();
-            }
-            return true;
         }
 
         /* ==================== lifetime ==================== */
@@ -299,12 +281,24 @@ namespace UnityEngine
             }
         }
 
-        internal static void BeginDefer()
+        /// <summary>
+        /// Runs build (a scene builder, an Instantiate, a prefab builder); the components added meanwhile get OnValidate,
+        /// then Awake and OnEnable, once the outermost build is complete.
+        /// </summary>
+        internal static void Defer(Action build)
         {
             deferred++;
+            try
+            {
+                build();
+            }
+            finally
+            {
+                EndDefer();
+            }
         }
 
-        internal static void EndDefer()
+        private static void EndDefer()
         {
             if (--deferred > 0)
             {

@@ -4,14 +4,13 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// Keys, buttons, axes and the mouse as the driver (tests, example) sets them. A pressed key, button or mouse
-    /// click is "up" for the next frame only.
+    /// Keys, axes and the mouse as the driver (tests, example) sets them. A pressed key or mouse click is "up" for
+    /// the next frame only; nothing presses a virtual button.
     /// </summary>
     public static class Input
     {
         private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         private static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
-        private static readonly HashSet<string> buttonsUp = new HashSet<string>();
         private static readonly HashSet<int> mouseButtonsUp = new HashSet<int>();
 
         public static Vector3 mousePosition { get; set; }
@@ -33,7 +32,7 @@ namespace UnityEngine
 
         public static bool GetButtonUp(string buttonName)
         {
-            return buttonsUp.Contains(buttonName);
+            return false;
         }
 
         public static bool GetMouseButtonUp(int button)
@@ -57,7 +56,7 @@ namespace UnityEngine
         public static void PressKey(KeyCode key)
         {
             keysUp.Add(key);
-            if (key >= KeyCode.A && key <= KeyCode.Z)
+            if (char.IsLetter((char)key))
             {
                 inputString += (char)key;
             }
@@ -71,19 +70,10 @@ namespace UnityEngine
             mouseButtonsUp.Add(button);
         }
 
-        /// <summary>
-        /// The virtual button (e.g. "Skip") is released in the next frame.
-        /// </summary>
-        public static void PressButton(string buttonName)
-        {
-            buttonsUp.Add(buttonName);
-        }
-
         // the end of a frame: presses have been seen
         internal static void EndFrame()
         {
             keysUp.Clear();
-            buttonsUp.Clear();
             mouseButtonsUp.Clear();
             inputString = "";
         }
@@ -101,8 +91,8 @@ namespace UnityEngine
     /// </summary>
     public enum KeyCode
     {
-        None = 0,
         Escape = 27,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+        E = 101,
+        I = 105
     }
 }

@@ -25,21 +25,19 @@ namespace UnityEngine
         /// <summary>
         /// Calls the parameterless method of that name if the class has one.
         /// </summary>
-        internal static bool Send(object target, string name)
+        internal static void Send(object target, string name)
         {
             MethodInfo method = Parameterless(target.GetType(), name);
-            if (method == null)
+            if (method != null)
             {
-                return false;
+                Invoke(target, method, null);
             }
-            Invoke(target, method, null);
-            return true;
         }
 
         /// <summary>
         /// Calls the method of that name: with the value if it takes one parameter that accepts it, else without.
         /// </summary>
-        internal static bool Send(object target, string name, object value)
+        internal static void Send(object target, string name, object value)
         {
             MethodInfo[] found = Find(target.GetType(), name);
             foreach (MethodInfo method in found)
@@ -48,10 +46,10 @@ namespace UnityEngine
                 if (parameters.Length == 1 && (value == null ? !parameters[0].ParameterType.IsValueType : parameters[0].ParameterType.IsInstanceOfType(value)))
                 {
                     Invoke(target, method, new[] { value });
-                    return true;
+                    return;
                 }
             }
-            return Send(target, name);
+            Send(target, name);
         }
 
         private static void Invoke(object target, MethodInfo method, object[] arguments)

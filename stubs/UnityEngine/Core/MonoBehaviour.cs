@@ -25,33 +25,9 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.done = true;
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine coroutine in Host.coroutines)
-            {
-                if (coroutine.owner == this && coroutine.routine == routine)
-                {
-                    coroutine.done = true;
-                }
-            }
-        }
-
         public void StopAllCoroutines()
         {
             Host.StopCoroutines(this);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

@@ -27,11 +27,6 @@ namespace UnityEngine
         // the object whose name this is
         internal virtual Object NameHolder => this;
 
-        public int GetInstanceID()
-        {
-            return instanceID;
-        }
-
         public static implicit operator bool(Object exists)
         {
             return (object)exists != null && !exists.destroyed;
@@ -74,7 +69,7 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Copy(original, null, false, Vector3.zero, Quaternion.identity);
+            return (T)Copy(original, null);
         }
 
         /// <summary>
@@ -82,18 +77,10 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Copy(original, parent, false, Vector3.zero, Quaternion.identity);
+            return (T)Copy(original, parent);
         }
 
-        /// <summary>
-        /// A copy at this world position and rotation.
-        /// </summary>
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Copy(original, null, true, position, rotation);
-        }
-
-        private static Object Copy(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
+        private static Object Copy(Object original, Transform parent)
         {
             if (!original)
             {
@@ -111,8 +98,7 @@ namespace UnityEngine
             }
 
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            Host.BeginDefer();
-            try
+            Host.Defer(() =>
             {
                 GameObject rootCopy = Hierarchy.Copy(root, copies);
                 rootCopy.name = root.name + "(Clone)";
@@ -120,21 +106,12 @@ namespace UnityEngine
                 {
                     rootCopy.transform.SetParent(parent, false);
                 }
-                else if (placed)
-                {
-                    rootCopy.transform.position = position;
-                    rootCopy.transform.rotation = rotation;
-                }
                 else
                 {
                     rootCopy.transform.position = root.transform.position;
                     rootCopy.transform.rotation = root.transform.rotation;
                 }
-            }
-            finally
-            {
-                Host.EndDefer();
-            }
+            });
             return copies[original];
         }
 
@@ -189,13 +166,7 @@ namespace UnityEngine
                 {
                     found.Add(t);
                 }
-                foreach (Component component in gameObject.components)
-                {
-                    if (component is T c)
-                    {
-                        found.Add(c);
-                    }
-                }
+                found.AddRange(gameObject.GetComponents<T>());
             }
             return found.ToArray();
         }

@@ -5,12 +5,10 @@ using System.IO;
 namespace UnityEngine
 {
     /// <summary>
-    /// Loads a text asset from Resources/name.json or Resources/name.txt under the current directory, else under the program's directory.
+    /// Loads a text asset from Resources/name.json under the current directory, else under the program's directory.
     /// </summary>
     public static class Resources
     {
-        private static readonly string[] extensions = { ".json", ".txt" };
-
         /// <summary>
         /// The TextAsset of that name (without extension), or null when there is no such file.
         /// </summary>
@@ -18,21 +16,13 @@ namespace UnityEngine
         {
             foreach (string directory in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
             {
-                foreach (string extension in extensions)
+                string file = Path.Combine(directory, "Resources", path + ".json");
+                if (File.Exists(file))
                 {
-                    string file = Path.Combine(directory, "Resources", path + extension);
-                    if (File.Exists(file))
-                    {
-                        return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
-                    }
+                    return new TextAsset(File.ReadAllText(file));
                 }
             }
             return null;
-        }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path) as T;
         }
     }
 

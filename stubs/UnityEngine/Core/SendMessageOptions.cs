@@ -2,11 +2,10 @@
 namespace UnityEngine
 {
     /// <summary>
-    /// Whether SendMessage logs an error when no component has the method.
+    /// Whether SendMessage logs an error when no component has the method: the stand-in only sends messages that need no receiver.
     /// </summary>
     public enum SendMessageOptions
     {
-        RequireReceiver = 0,
         DontRequireReceiver = 1
     }
 }

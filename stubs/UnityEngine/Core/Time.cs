@@ -19,11 +19,7 @@ namespace UnityEngine
 
         public static float deltaTime => Host.Step * timeScale;
 
-        public static float unscaledTime => (float)unscaledTimeValue;
-
         public static float unscaledDeltaTime => Host.Step;
-
-        public static float realtimeSinceStartup => (float)unscaledTimeValue;
 
         public static float timeScale { get; set; } = 1f;
 

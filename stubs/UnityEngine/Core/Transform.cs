@@ -61,16 +61,11 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale => parentValue == null ? localScaleValue : Vector3.Scale(parentValue.lossyScale, localScaleValue);
 
         public Vector3 forward => rotation * Vector3.forward;
-
-        public Vector3 right => rotation * Vector3.right;
-
-        public Vector3 up => rotation * Vector3.up;
 
         /// <summary>
         /// A point from this transform's local space to world space.
@@ -91,14 +86,6 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A direction from local space to world space (rotation only).
-        /// </summary>
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        /// <summary>
         /// A direction from world space to local space (rotation only).
         /// </summary>
         public Vector3 InverseTransformDirection(Vector3 direction)
@@ -109,31 +96,9 @@ namespace UnityEngine
         /// <summary>
         /// Moves along the transform's own axes.
         /// </summary>
-        public void Translate(Vector3 translation)
-        {
-            position += TransformDirection(translation);
-        }
-
         public void Translate(float x, float y, float z)
         {
-            Translate(new Vector3(x, y, z));
-        }
-
-        /// <summary>
-        /// Turns the forward axis toward the target, keeping up as near Vector3.up as it can.
-        /// </summary>
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 direction = worldPosition - position;
-            if (direction != Vector3.zero)
-            {
-                rotation = Quaternion.LookRotation(direction);
-            }
+            position += rotation * new Vector3(x, y, z);
         }
 
         private static Vector3 Divide(Vector3 v, Vector3 scale)
@@ -146,7 +111,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentValue; }
-            set { SetParent(value, true); }
         }
 
         public Transform root => parentValue == null ? this : parentValue.root;
@@ -164,7 +128,7 @@ namespace UnityEngine
         /// </summary>
         public void SetParent(Transform parent, bool worldPositionStays)
         {
-            if (ReferenceEquals(parent, parentValue) || (parent != null && parent.IsChildOf(this)))
+            if (ReferenceEquals(parent, parentValue))
             {
                 return;
             }
@@ -234,23 +198,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public int GetSiblingIndex()
-        {
-            return parentValue == null ? 0 : parentValue.children.IndexOf(this);
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.parentValue)
-            {
-                if (ReferenceEquals(t, parent))
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         /// <summary>

@@ -7,9 +7,6 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData
     {
-        public BaseEventData(EventSystem eventSystem)
-        {
-        }
     }
 
     public class PointerEventData : BaseEventData
@@ -17,13 +14,12 @@ namespace UnityEngine.EventSystems
         public enum InputButton
         {
             Left = 0,
-            Right = 1,
-            Middle = 2
+            Right = 1
         }
 
         public InputButton button;
 
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+        public PointerEventData(EventSystem eventSystem)
         {
         }
     }

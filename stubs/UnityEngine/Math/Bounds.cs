@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Bounds : IEquatable<Bounds>
+    public struct Bounds
     {
         private Vector3 m_Center;
         private Vector3 m_Extents;
@@ -14,34 +14,14 @@ namespace UnityEngine
             m_Extents = size * 0.5f;
         }
 
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
-
-        public Vector3 size
-        {
-            get { return m_Extents * 2f; }
-            set { m_Extents = value * 0.5f; }
-        }
-
-        public Vector3 extents
-        {
-            get { return m_Extents; }
-            set { m_Extents = value; }
-        }
-
         public Vector3 min
         {
             get { return m_Center - m_Extents; }
-            set { SetMinMax(value, max); }
         }
 
         public Vector3 max
         {
             get { return m_Center + m_Extents; }
-            set { SetMinMax(min, value); }
         }
 
         public void SetMinMax(Vector3 min, Vector3 max)
@@ -101,24 +81,6 @@ namespace UnityEngine
             Vector3 lo = min, hi = max;
             SetMinMax(new Vector3(Math.Min(lo.x, point.x), Math.Min(lo.y, point.y), Math.Min(lo.z, point.z)),
                       new Vector3(Math.Max(hi.x, point.x), Math.Max(hi.y, point.y), Math.Max(hi.z, point.z)));
-        }
-
-        public void Encapsulate(Bounds bounds)
-        {
-            Encapsulate(bounds.min);
-            Encapsulate(bounds.max);
-        }
-
-        public static bool operator ==(Bounds lhs, Bounds rhs) { return lhs.center == rhs.center && lhs.extents == rhs.extents; }
-        public static bool operator !=(Bounds lhs, Bounds rhs) { return !(lhs == rhs); }
-
-        public bool Equals(Bounds other) { return m_Center.Equals(other.m_Center) && m_Extents.Equals(other.m_Extents); }
-        public override bool Equals(object other) { return other is Bounds b && Equals(b); }
-        public override int GetHashCode() { return HashCode.Combine(m_Center, m_Extents); }
-
-        public override string ToString()
-        {
-            return string.Format("Center: {0}, Extents: {1}", m_Center, m_Extents);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Color (Unity can't be had here): RGBA floats 0..1, the named colors, Lerp, approximate ==.
+// Stand-in for UnityEngine's Color (Unity can't be had here): RGBA floats 0..1, the named colors, Lerp, exact Equals.
 using System;
 
 namespace UnityEngine
@@ -23,11 +23,7 @@ namespace UnityEngine
         public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
         public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-        public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-        public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
         public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
-        public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 
         public static Color Lerp(Color a, Color b, float t)
         {
@@ -36,18 +32,7 @@ namespace UnityEngine
         }
 
         public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
-        public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
-
-        public static bool operator ==(Color lhs, Color rhs) { return (Vector4)lhs == (Vector4)rhs; }
-        public static bool operator !=(Color lhs, Color rhs) { return !(lhs == rhs); }
 
         public bool Equals(Color other) { return r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a); }
-        public override bool Equals(object other) { return other is Color c && Equals(c); }
-        public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
-
-        public override string ToString()
-        {
-            return string.Format("RGBA({0}, {1}, {2}, {3})", Mathf.Format(r, "F3"), Mathf.Format(g, "F3"), Mathf.Format(b, "F3"), Mathf.Format(a, "F3"));
-        }
     }
 }

@@ -20,9 +20,7 @@ namespace UnityEngine
 
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
-        public Quaternion normalized { get { return Normalize(this); } }
-
-        /// <summary>Degrees, each in 0..360; set means Euler(value).</summary>
+        /// <summary>Degrees, each in 0..360.</summary>
         public Vector3 eulerAngles
         {
             get
@@ -44,7 +42,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Degrees360(ex), Degrees360(ey), Degrees360(ez));
             }
-            set { this = Euler(value); }
         }
 
         private static float Degrees360(float radians)
@@ -128,12 +125,6 @@ namespace UnityEngine
             return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
         }
 
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return dot > 1f - 1e-6f ? 0f : Mathf.Acos(dot) * 2f * Mathf.Rad2Deg;
-        }
-
         /// <summary>Unit length; identity when the quaternion is (about) zero, as new Quaternion() is.</summary>
         public static Quaternion Normalize(Quaternion q)
         {
@@ -192,16 +183,6 @@ namespace UnityEngine
             return point + rotation.w * t + Vector3.Cross(q, t);
         }
 
-        public static bool operator ==(Quaternion lhs, Quaternion rhs) { return Dot(lhs, rhs) > 1f - 1e-6f; }
-        public static bool operator !=(Quaternion lhs, Quaternion rhs) { return !(lhs == rhs); }
-
         public bool Equals(Quaternion other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
-        public override bool Equals(object other) { return other is Quaternion q && Equals(q); }
-        public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
-
-        public override string ToString()
-        {
-            return string.Format("({0}, {1}, {2}, {3})", Mathf.Format(x, "F1"), Mathf.Format(y, "F1"), Mathf.Format(z, "F1"), Mathf.Format(w, "F1"));
-        }
     }
 }

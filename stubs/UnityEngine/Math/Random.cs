@@ -1,20 +1,7 @@
-// Stand-in for UnityEngine's Random (Unity can't be had here): Range with Unity's bounds (int: max exclusive, float: inclusive) and value.
+// Stand-in for UnityEngine's Random (Unity can't be had here): only the type, which a script names in a using alias; nothing draws from it.
 namespace UnityEngine
 {
     public static class Random
     {
-        private static readonly System.Random random = new System.Random();
-
-        public static int Range(int minInclusive, int maxExclusive)
-        {
-            return minInclusive < maxExclusive ? random.Next(minInclusive, maxExclusive) : minInclusive;
-        }
-
-        public static float Range(float minInclusive, float maxInclusive)
-        {
-            return minInclusive + (maxInclusive - minInclusive) * value;
-        }
-
-        public static float value { get { return (float)random.NextDouble(); } }
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Button : MonoBehaviour, IPointerClickHandler
+    public class Button : MonoBehaviour
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent

@@ -12,19 +12,13 @@ namespace Renlavex.Actions {
         public readonly Action action;
 
         /// <summary>
-        /// The argument that is not valid; null when the error is not about one argument.
-        /// </summary>
-        public readonly string argument;
-
-        /// <summary>
         /// Creates a new ActionArgumentException.
         /// </summary>
         /// <param name="action">The action with the argument.</param>
         /// <param name="message">What is wrong.</param>
-        /// <param name="argument">The argument.</param>
+        /// <param name="argument">The argument that is not valid.</param>
         public ActionArgumentException(Action action, string message, string argument = null) : base(message) {
             this.action = action;
-            this.argument = argument;
         }
     }
 }

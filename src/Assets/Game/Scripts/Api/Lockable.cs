@@ -37,7 +37,7 @@ namespace Renlavex.Actions
         /// <param name="gameObject">The object.</param>
         public static void Unlock(GameObject gameObject)
         {
-            if (gameObject is object && waiting.TryGetValue(gameObject, out Queue<System.Action> queue))
+            if (waiting.TryGetValue(gameObject, out Queue<System.Action> queue))
             {
                 if (queue.Count > 0)
                 {

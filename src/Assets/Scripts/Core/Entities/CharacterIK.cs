@@ -23,10 +23,7 @@ namespace Renlavex.Entities
 
         private void Awake()
         {
-            if (eyes)
-            {
-                rest = eyes.localRotation;
-            }
+            rest = eyes.localRotation;
         }
 
         /// <summary>
@@ -36,7 +33,7 @@ namespace Renlavex.Entities
         {
             this.target = target;
 
-            if (target == null && eyes)
+            if (target == null)
             {
                 eyes.localRotation = rest;
             }
@@ -44,7 +41,7 @@ namespace Renlavex.Entities
 
         private void LateUpdate()
         {
-            if (target && eyes)
+            if (target)
             {
                 eyes.rotation = Quaternion.LookRotation(target.position - eyes.position);
             }
