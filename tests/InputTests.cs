@@ -29,8 +29,8 @@ namespace Renlavex.Tests
             return em;
         }
 
-        // the main camera put above the point, looking down (the stand-in's Cinemachine moves no camera), and a click of the button at the screen's middle
-        static void Click(Vector3 point, int button)
+        // the main camera put above the point, looking down (the stand-in's Cinemachine moves no camera), the mouse at the screen's middle, and a click of the button
+        static void Click(Vector3 point, int button = -1)
         {
             CameraControl.MainCamera.transform.position = point + Vector3.up * 10;
             CameraControl.MainCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
@@ -82,13 +82,13 @@ namespace Renlavex.Tests
         public void MouseOver_HighlightsOnlyAnInteractableWithButtons()
         {
             Start();
-            Interactable ann = Game.Find("Ann").GetComponent<Interactable>(), bob = Game.Find("Bob").GetComponent<Interactable>();
-            bob.OnMouseOver();
-            Assert.False(ann.GetComponent<Outline>().enabled || bob.GetComponent<Outline>().enabled);
-            ann.OnMouseOver();
-            Assert.True(ann.GetComponent<Outline>().enabled);
-            ann.OnMouseExit();
-            Assert.False(ann.GetComponent<Outline>().enabled);
+            Outline ann = Game.Find("Ann").GetComponent<Outline>(), bob = Game.Find("Bob").GetComponent<Outline>();
+            Game.Find("Bob").GetComponent<Interactable>().OnMouseOver();
+            Assert.False(bob.enabled);
+            Click(Game.Find("Ann").transform.position);
+            Assert.True(ann.enabled);
+            Click(Game.Find("Inn").transform.position + new Vector3(-2, 0, -3));
+            Assert.False(ann.enabled);
         }
 
         [Fact]

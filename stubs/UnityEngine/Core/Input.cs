@@ -12,6 +12,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         private static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
         private static readonly HashSet<int> mouseButtonsUp = new HashSet<int>();
+        private static readonly HashSet<string> buttonsUp = new HashSet<string>();
 
         public static Vector3 mousePosition { get; set; }
 
@@ -32,7 +33,7 @@ namespace UnityEngine
 
         public static bool GetButtonUp(string buttonName)
         {
-            return false;
+            return buttonsUp.Contains(buttonName);
         }
 
         public static bool GetMouseButtonUp(int button)
@@ -65,6 +66,11 @@ namespace UnityEngine
         /// <summary>
         /// The mouse button (0 left, 1 right) is released in the next frame.
         /// </summary>
+        public static void PressButton(string buttonName)
+        {
+            buttonsUp.Add(buttonName);
+        }
+
         public static void ClickMouse(int button)
         {
             mouseButtonsUp.Add(button);
@@ -75,6 +81,7 @@ namespace UnityEngine
         {
             keysUp.Clear();
             mouseButtonsUp.Clear();
+            buttonsUp.Clear();
             inputString = "";
         }
 
