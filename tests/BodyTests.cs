@@ -20,14 +20,15 @@ namespace Renlavex.Tests
         static SeatPosition Seat(string name) => Game.Find(name).GetComponent<SeatPosition>();
 
         [Fact]
-        public void Sit_PutsTheCharacterOnTheSeatThatNoOtherCanTake()
+        public void Sit_PutsTheCharacterOnTheSeatThatNoOtherCanTake_UntilHeStandsUp()
         {
             World();
             Game.Succeed("Sit(Bob, Inn.Chair)");
             Assert.Equal(Seat("Inn.Chair.Seat").transform.position, Game.Find("Bob").transform.position);
             Assert.Equal("Bob", Seat("Inn.Chair.Seat").Occupant.name);
             Assert.Equal("failed Sit(Ann, Inn.Chair) \"The seat is already taken\"", Game.Run("Sit(Ann, Inn.Chair)"));
-            Game.Succeed("StandUp(Bob)");
+            Game.Succeed("StandUp(Bob)", "Sit(Ann, Inn.Chair)");
+            Assert.True(Game.Find("Bob").GetComponent<Character>().Standing);
         }
 
         [Fact]

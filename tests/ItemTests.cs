@@ -31,13 +31,15 @@ namespace Renlavex.Tests
         }
 
         [Fact]
-        public void Put_PutsTheItemOnTheSurfaceOrInAnotherCharactersHand()
+        public void Put_PutsTheItemOnTheSurfaceOrInAnotherCharactersHand_OrWithoutATargetInLimbo()
         {
             World();
             Game.Succeed("Take(Bob, Cup)", "Put(Bob, Cup, Inn.Table)");
             Assert.Equal("Top", Cup());
             Game.Succeed("Take(Bob, Cup)", "Put(Bob, Cup, Ann)");
             Assert.Equal("Ann/hand_l", Cup());
+            Game.Succeed("Put(Ann, Cup)");
+            Assert.Equal("Limbo", Cup());
         }
 
         [Fact]

@@ -58,10 +58,14 @@ namespace Renlavex.Tests
         }
 
         [Fact]
-        public void WalkToSpot_WalksThereAndStopMovementKeepsTheCharacterWhereItIs()
+        public void WalkToSpot_WalksThere_NotOnBadCoordinates_AndStopMovementKeepsTheCharacterWhereItIs()
         {
             GameObject bob = Bob();
             float x = bob.transform.position.x;
+            Vector3 start = bob.transform.position;
+            Assert.Equal("failed WalkToSpot(Bob, a, b, c) \"Action was interrupted or failed to succeed\"", Game.Run("WalkToSpot(Bob, a, b, c)"));
+            Game.Frames(50);
+            Assert.Equal(start, bob.transform.position);
             Game.Succeed($"WalkToSpot(Bob, {x + 3}, 0, 2)");
             Assert.True(Vector3.Distance(new Vector3(x + 3, 0, 2), bob.transform.position) < 0.5f);
 

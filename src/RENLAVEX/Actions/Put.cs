@@ -43,7 +43,7 @@ namespace Renlavex.Actions {
 
 
             actions.Add(new DisableTargetInput(character));
-            actions.Add(new WalkTo(character, target));
+            actions.Add(new Conditional(target != null, () => new WalkTo(character, target), null));
             actions.Add(new Using(new Sequence(
                                   new Conditional(target != null, () => new Sequence(new Align(character, target), new LookAt(character, target)), null), 
                                                new Animate(character, Animations.Give, CharacterAnimation.AnimationExitEvent.OnFinished),

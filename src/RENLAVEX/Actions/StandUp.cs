@@ -46,5 +46,14 @@ namespace Renlavex.Actions {
             
             return actions;
         }
+
+        /// <summary>
+        /// The character stands, and its seat (or bed) is free.
+        /// </summary>
+        protected override void OnSucceed() {
+            Character character = Place.Find(Arguments[0]).Character();
+            character.Standing = true;
+            character.occupiedPosition = null;
+        }
     }
 }

@@ -41,6 +41,7 @@ namespace Renlavex.Actions
             if (!float.TryParse(Arguments[1], out x) || !float.TryParse(Arguments[2],out y) || !float.TryParse(Arguments[3], out z))
             {
                 Fail();
+                return;
             }
             target = new Vector3(x, y, z);
             character.Character().controls.onKeyboardInterrupted = StopMoving;
