@@ -15,16 +15,13 @@ namespace Renlavex.Tests
     /// </summary>
     public class InputTests
     {
-        // Bob (the camera's target, standing) at the Inn's bar, Ann at its spawn, with talk (the default) and attack; input enabled
+        // Bob (the camera's target, standing) at the Inn's bar, Ann at its spawn, with talk (the default) and attack; input enabled after the title menu
         static Em Start()
         {
             Em em = Game.Start();
-            Game.Succeed("CreatePlace(Inn, Tavern)", "CreateCharacter(Bob, B)", "CreateCharacter(Ann, A)", "SetPosition(Bob, Inn.Bar)", "SetPosition(Ann, Inn)", "HideMenu()");
+            Game.Succeed("CreatePlace(Inn, Tavern)", "CreateCharacter(Bob, B)", "CreateCharacter(Ann, A)", "SetPosition(Bob, Inn.Bar)", "SetPosition(Ann, Inn)",
+                "SetCameraFocus(Bob)", "EnableIcon(Talk, talk, Ann, Talk to her, true)", "EnableIcon(Attack, attack, Ann, Attack her)", "ShowMenu()", "HideMenu()", "EnableInput()");
             Character bob = Game.Find("Bob").GetComponent<Character>();
-            CameraControl.Target = bob;
-            Interactable ann = Game.Find("Ann").GetComponent<Interactable>();
-            ann.Enable("Talk", null, "Talk to her", true);
-            ann.Enable("Attack", null, "Attack her", false);
             Assert.True(Game.Frames(100, () => bob.Standing));
             return em;
         }
@@ -50,6 +47,17 @@ namespace Renlavex.Tests
             }
             Assert.Equal(new[] { "input Key Inventory", "input Key Interact", "input Key Pause" }, em.Lines.Where(z => z.StartsWith("input Key")));
             Assert.False(Input.isEnabled);
+        }
+
+        [Fact]
+        public void EnableInput_AfterTheTitleMenu_LetsAHeldKeyWalkTheCameraTarget()
+        {
+            Start();
+            Assert.True(Input.isEnabled);
+            Vector3 from = Game.Find("Bob").transform.position;
+            UnityEngine.Input.SetAxis("Vertical", 1);
+            Game.Frames(30);
+            Assert.True(Vector3.Distance(from, Game.Find("Bob").transform.position) > 0.5f);
         }
 
         [Fact]
@@ -79,6 +87,15 @@ namespace Renlavex.Tests
         }
 
         [Fact]
+        public void DisableIcon_TakesTheButtonOutOfTheRadialMenu()
+        {
+            Start();
+            Game.Succeed("DisableIcon(Attack, Ann)");
+            Click(Game.Find("Ann").transform.position, 1);
+            Assert.Equal(new[] { "Talk" }, UIManager.radialMenu.container.transform.Cast<Transform>().Select(z => z.name));
+        }
+
+        [Fact]
         public void MouseOver_HighlightsOnlyAnInteractableWithButtons()
         {
             Start();
@@ -97,13 +114,14 @@ namespace Renlavex.Tests
             Start();
             Character bob = Game.Find("Bob").GetComponent<Character>();
             Assert.Same(bob.CameraRig, CameraControl.ActiveCamera);
-            CameraControl.Mode = CameraControl.CameraMode.Track;
+            Game.Succeed("SetCameraMode(track)");
             Assert.Same(Game.Find("Inn").GetComponent<Place>().Camera, CameraControl.ActiveCamera);
-            CameraControl.Mode = CameraControl.CameraMode.Focus;
+            Game.Succeed("SetCameraMode(Focus)");
             Assert.Same(bob.FocusCamera, CameraControl.ActiveCamera);
+            Assert.Equal("error SetCameraMode(sideways) \"Specified camera mode does not exist\"", Game.Run("SetCameraMode(sideways)"));
             Game.Frames(1);
             UnityEngine.Input.SetAxis("Mouse X", 1);
-            CameraControl.Mode = CameraControl.CameraMode.Follow;
+            Game.Succeed("SetCameraMode(FOLLOW)");
             Game.Frames(1);
             Assert.NotEqual(Quaternion.identity, bob.transform.Find("LookX").localRotation);
         }

@@ -14,11 +14,8 @@ namespace Renlavex.Tests
         public void ShowList_ShowsTheFocusAndItsButtons_WhoseClicksActOnTheirEntity()
         {
             Em em = Game.Start();
-            Game.Succeed("CreateCharacter(Bob, B)", "CreateItem(Cup, Cup)");
-            Game.Find("Cup").GetComponent<Interactable>().Enable("Drink", null, "Drink it", true);
+            Game.Succeed("CreateCharacter(Bob, B)", "CreateItem(Cup, Cup)", "EnableIcon(Drink, drink, Cup, Drink it, true)", "AddToList(Cup, A cup)", "ShowList(Bob, Pockets)");
             ListScript list = UIManager.list;
-            list.Add("Cup", "A cup");
-            Game.Succeed("ShowList(Bob, Pockets)");
             Assert.True(list.gameObject.activeSelf);
             Assert.Equal("Bob", list.nameText.text);
             Assert.Equal("Pockets", list.descriptionText.text);
@@ -36,11 +33,10 @@ namespace Renlavex.Tests
         public void RemoveClearAndHideList_TakeOutTheButtonsAndHideTheList()
         {
             Game.Start();
-            Game.Succeed("CreateCharacter(Bob, B)", "CreateItem(Cup, Cup)", "CreateItem(Apple, Apple)");
+            Game.Succeed("CreateCharacter(Bob, B)", "CreateItem(Cup, Cup)", "CreateItem(Apple, Apple)", "AddToList(Cup)", "AddToList(Apple, A red apple)", "ShowList(Bob)");
             ListScript list = UIManager.list;
-            list.Add("Cup");
-            list.Add("Apple");
-            Game.Succeed("ShowList(Bob)", "RemoveFromList(Cup)");
+            Assert.Equal(2, list.container.transform.childCount);
+            Game.Succeed("RemoveFromList(Cup)");
             Assert.Null(list.Find("Cup"));
             Assert.NotNull(list.Find("Apple"));
             Game.Succeed("ClearList()", "HideList()");

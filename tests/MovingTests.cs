@@ -36,9 +36,7 @@ namespace Renlavex.Tests
         public void WalkTo_ArrivesAndTellsOfTheCameraTargetsWalking()
         {
             GameObject bob = Bob();
-            Game.Succeed("CreateCharacter(Ann, A)", "SetPosition(Ann, Inn)");
-            CameraControl.Target = bob.Character();
-            Game.Succeed("WalkTo(Ann, Inn.Bar)", "WalkTo(Bob, Inn.Chair)");
+            Game.Succeed("CreateCharacter(Ann, A)", "SetPosition(Ann, Inn)", "SetCameraFocus(Bob)", "WalkTo(Ann, Inn.Bar)", "WalkTo(Bob, Inn.Chair)");
             Game.Frames(10);
 
             Assert.True(Vector3.Distance(Game.Find("Inn.Chair").transform.Find("Arrow").position, bob.transform.position) < 0.1f);
