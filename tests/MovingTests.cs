@@ -1,4 +1,3 @@
-using Renlavex.Controls;
 using Renlavex.Entities;
 using Renlavex.Extensions;
 using UnityEngine;
