@@ -63,6 +63,7 @@ namespace Renlavex.Api
             {
                 process.Kill();
             }
+            process.Dispose();
         }
     }
 }

@@ -27,6 +27,7 @@ namespace Renlavex.Tests
         [InlineData("Sit()", "Not enough action arguments for Sit")]
         [InlineData("CreatePlace(Inn)", "Not enough action arguments for CreatePlace")]
         [InlineData("Enter(Bob)", "Not enough action arguments for Enter")]
+        [InlineData("Give(Bob, Cup)", "Not enough action arguments for Give")]
         [InlineData("WalkTo(Nobody, Inn)", "The specified character 'Nobody' does not exist")]
         public void BadCommand_AnswersAnError(string command, string message)
         {

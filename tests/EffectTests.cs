@@ -51,7 +51,7 @@ namespace Renlavex.Tests
         }
 
         [Fact]
-        public void Projectile_FliesFromTheSourceToTheTargetThenIsDestroyed_AndFailsOnATargetElsewhere()
+        public void Projectile_FliesFromTheSourceToTheTargetThenIsDestroyed_AndFailsOnATargetElsewhereOrNone()
         {
             Em em = Game.Start();
             Game.Succeed("CreatePlace(Inn, Tavern)", "CreateCharacter(Bob, B)", "CreateCharacter(Ann, A)", "SetPosition(Bob, Inn)", "SetPosition(Ann, Inn.Bar)");
@@ -65,6 +65,7 @@ namespace Renlavex.Tests
             Assert.True(fireball == null);
             Game.Succeed("CreateItem(Cup, Cup)");
             Assert.StartsWith("failed Projectile(Bob, Cup)", Game.Run("Projectile(Bob, Cup)"));
+            Assert.StartsWith("failed Projectile(Bob) ", Game.Run("Projectile(Bob)"));
         }
 
         [Fact]

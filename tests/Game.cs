@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -114,5 +115,22 @@ namespace Renlavex.Tests
         /// The scene object of that name.
         /// </summary>
         public static GameObject Find(string name) => Place.Find(name);
+
+        /// <summary>
+        /// Runs the code as on a machine whose locale writes decimals with a comma.
+        /// </summary>
+        public static void WithCommaDecimals(System.Action run)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                run();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
     }
 }

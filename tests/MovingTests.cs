@@ -63,8 +63,8 @@ namespace Renlavex.Tests
             Assert.Equal("failed WalkToSpot(Bob, a, b, c) \"Action was interrupted or failed to succeed\"", Game.Run("WalkToSpot(Bob, a, b, c)"));
             Game.Frames(50);
             Assert.Equal(start, bob.transform.position);
-            Game.Succeed($"WalkToSpot(Bob, {x + 3}, 0, 2)");
-            Assert.True(Vector3.Distance(new Vector3(x + 3, 0, 2), bob.transform.position) < 0.5f);
+            Game.WithCommaDecimals(() => Game.Succeed($"WalkToSpot(Bob, {(int)x + 3}, 0, 2.5)"));
+            Assert.True(Vector3.Distance(new Vector3((int)x + 3, 0, 2.5f), bob.transform.position) < 0.5f);
 
             Em.Current.Commands.Enqueue($"start WalkToSpot(Bob, {x + 20}, 0, 2)");
             Game.Frames(100);

@@ -44,12 +44,15 @@ namespace Renlavex.Tests
         }
 
         [Fact]
-        public void Wait_AnswersAfterItsSecondsOfGameTime()
+        public void Wait_AnswersAfterItsSecondsOfGameTime_ADotDecimalInAnyLocale()
         {
             Game.Start();
             float start = Time.time;
             Game.Succeed("Wait(1)");
             Assert.InRange(Time.time - start, 1f, 1.1f);
+            start = Time.time;
+            Game.WithCommaDecimals(() => Game.Succeed("Wait(0.5)"));
+            Assert.InRange(Time.time - start, 0.5f, 0.6f);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace Renlavex.Actions.Basic
 
             if (source)
             {
-                target = Place.Find(Arguments[1], source.CurrentPlace());
+                target = Arguments.Length > 1 ? Place.Find(Arguments[1], source.CurrentPlace()) : null;
                 if (target)
                 {
                     Projectiles projectileEffect = Projectiles.Fireball;
@@ -80,7 +80,7 @@ namespace Renlavex.Actions.Basic
             {
                 if (projectile)
                 {
-                    if (projectile.transform.position == Adjust(target.transform.position))
+                    if (target && projectile.transform.position == Adjust(target.transform.position))
                     {
                         Succeed();
                     }

@@ -21,7 +21,7 @@ namespace Renlavex.Actions {
         /// <summary>
         /// The amount of arguments to execute this action.
         /// </summary>
-        public override int ArgumentCount => 2;
+        public override int ArgumentCount => 3;
 
         /// <summary>
         /// Performs the giving of the item by the character, without events enabled.

@@ -63,9 +63,9 @@ namespace Renlavex.Actions
 
                     if (stopCounter > 2)
                     {
-                        if (Mathf.Abs(intendedRotation.eulerAngles.y - character.transform.eulerAngles.y) > 5)
+                        if (Mathf.Abs(Mathf.DeltaAngle(character.transform.eulerAngles.y, intendedRotation.eulerAngles.y)) > 5)
                         {
-                            if (character.transform.eulerAngles.y < prevRot)
+                            if (Mathf.DeltaAngle(prevRot, character.transform.eulerAngles.y) < 0)
                             {
                                 if (!animateOnce)
                                 {
@@ -73,7 +73,7 @@ namespace Renlavex.Actions
                                     character.GetComponent<Animator>().Play("TurnLeft");
                                 }
                             }
-                            else if (character.transform.eulerAngles.y > prevRot)
+                            else if (Mathf.DeltaAngle(prevRot, character.transform.eulerAngles.y) > 0)
                             {
                                 if (!animateOnce)
                                 {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 namespace Renlavex.Actions
@@ -11,12 +12,12 @@ namespace Renlavex.Actions
 
         public override int ArgumentCount => 0;
 
-        public Wait(float seconds) : base(seconds.ToString())
+        public Wait(float seconds) : base(seconds.ToString(CultureInfo.InvariantCulture))
         {
             duration = seconds;
         }
 
-        public Wait(params string[] arguments) : this(float.Parse(arguments[0])) { }
+        public Wait(params string[] arguments) : this(float.Parse(arguments[0], CultureInfo.InvariantCulture)) { }
 
         protected override void OnStart()
         {

@@ -3,6 +3,7 @@ using Renlavex.Controls;
 using Renlavex.Entities;
 using Renlavex.Extensions;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 namespace Renlavex.Actions
@@ -38,7 +39,7 @@ namespace Renlavex.Actions
             }
 
             float x = 0, y = 0, z = 0;
-            if (!float.TryParse(Arguments[1], out x) || !float.TryParse(Arguments[2],out y) || !float.TryParse(Arguments[3], out z))
+            if (!float.TryParse(Arguments[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x) || !float.TryParse(Arguments[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y) || !float.TryParse(Arguments[3], NumberStyles.Float, CultureInfo.InvariantCulture, out z))
             {
                 Fail();
                 return;

@@ -37,6 +37,12 @@ namespace   Renlavex.Actions
 
         private void OnUnlocked()
         {
+            if (Status != Status.Running)
+            {
+                Wrap();
+                return;
+            }
+
             dialog.SetLeft(left);
             UIManager.dialog.ShowSpeaker(true);
             Succeed();

@@ -43,6 +43,12 @@ namespace   Renlavex.Actions
 
         private void OnUnlocked()
         {
+            if (Status != Status.Running)
+            {
+                Wrap();
+                return;
+            }
+
             dialog.SetRight(right);
             UIManager.dialog.ShowHearer(true);
             Succeed();

@@ -236,7 +236,7 @@ namespace Renlavex.Actions
         {
             Log.WriteLine(contents);
             InGameConsole.WriteLine(contents);
-            singleton.Communication.Write(contents);
+            singleton.Communication?.Write(contents);
         }
 
         static void Send(string msg, bool send, bool log)
