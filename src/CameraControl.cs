@@ -119,8 +119,8 @@ namespace Renlavex.Controls
                 case CameraMode.Focus:
                     if (Target.FocusCamera)
                     {
-                        Target.FocusCamera.enabled = true;
                         if (ActiveCamera) { ActiveCamera.enabled = false; }
+                        Target.FocusCamera.enabled = true;
 #pragma warning disable 618
                         ActiveCamera = Target.FocusCamera;
 #pragma warning restore 618
@@ -132,8 +132,8 @@ namespace Renlavex.Controls
                     Character character = Target as Character;
                     if (character && character.CameraRig)
                     {
-                        character.CameraRig.enabled = true;
                         if (ActiveCamera) { ActiveCamera.enabled = false; }
+                        character.CameraRig.enabled = true;
                         ActiveCamera = character.CameraRig;
                     }
                     else Debug.LogError("Target has no follow camera attached to it");
@@ -142,8 +142,8 @@ namespace Renlavex.Controls
                     if (Target.CurrentPlace)
                     {
                         MainCamera.cullingMask = ~(1 << LayerMask.NameToLayer("Invisible")); // exclude the invisible layer from rendering
-                        Target.CurrentPlace.Camera.enabled = true;
                         if (ActiveCamera) { ActiveCamera.enabled = false; }
+                        Target.CurrentPlace.Camera.enabled = true;
                         ActiveCamera = Target.CurrentPlace.Camera;
                         ActiveCamera.LookAt = Target.transform;
                         ActiveCamera.Follow = Target.transform;

@@ -53,7 +53,7 @@ namespace Renlavex.Controls
             {
                 if (value && CameraControl.Mode == CameraControl.CameraMode.Follow && character.Standing)
                 {
-                    if (mouseLookY) mouseLookX.enabled = true;
+                    if (mouseLookX) mouseLookX.enabled = true;
                     if (mouseLookY) mouseLookY.enabled = true;
                 }
                 else

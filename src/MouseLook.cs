@@ -99,7 +99,7 @@ namespace Renlavex.Controls
         {
             if (axes == RotationAxes.MouseX || axes == RotationAxes.MouseXAndY)
             {
-                originalRotation = transform.localRotation;
+                originalRotation = transform.localRotation * Quaternion.Inverse(Quaternion.AngleAxis(rotationY, -Vector3.right));
             }
             rotationX = 0;
         }

@@ -28,10 +28,10 @@ namespace Renlavex.Tests
         }
 
         [Fact]
-        public void SetExpression_RaisesItsBlendShapeOverTheFramesAndLowersThePreviousOne()
+        public void SetExpression_RaisesItsBlendShapeOverTheFramesAndLowersThePreviousOne_AndAStoppedOne()
         {
             SkinnedMeshRenderer face = Bob().transform.Find("Face").GetComponent<SkinnedMeshRenderer>();
-            int happy = (int)Customization.Expressions.HAPPY, sad = (int)Customization.Expressions.SAD;
+            int happy = (int)Customization.Expressions.HAPPY, sad = (int)Customization.Expressions.SAD, angry = (int)Customization.Expressions.ANGRY;
             Game.Succeed("SetExpression(Bob, Happy)");
             Assert.True(face.GetBlendShapeWeight(happy) < 100);
             Game.Frames(30);
@@ -40,6 +40,9 @@ namespace Renlavex.Tests
             Game.Frames(30);
             Assert.Equal(0, face.GetBlendShapeWeight(happy));
             Assert.Equal(100, face.GetBlendShapeWeight(sad));
+            Game.Succeed("SetExpression(Bob, Angry)", "SetExpression(Bob, Happy)");
+            Game.Frames(30);
+            Assert.Equal(new[] { 0f, 0f, 100f }, new[] { face.GetBlendShapeWeight(angry), face.GetBlendShapeWeight(sad), face.GetBlendShapeWeight(happy) });
         }
 
         [Fact]

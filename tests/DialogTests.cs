@@ -16,7 +16,7 @@ namespace Renlavex.Tests
         public void Dialog_ShowsTheSpeakersAndLinesAndSendsTheChosenKey()
         {
             Em em = Game.Start();
-            Game.Succeed("CreateCharacter(Bob, B)", "CreateCharacter(Ann, A)", "SetLeft(Bob)", "SetRight(Ann)", "ShowDialog()", "SetDialog(Hello [yes|Yes please] [no|No thanks])");
+            Game.Succeed("CreateCharacter(Bob, B)", "CreateCharacter(Ann, A)", "SetLeft(Bob)", "SetRight(Ann)", "ShowDialog()", "SetDialog(Hello [yes|Yes please][maybe|Maybe] [no|No thanks])");
             GameObject dialog = GameObject.Find("Dialog");
             DialogueScript script = dialog.GetComponent<DialogueScript>();
             Assert.Equal("Bob", dialog.transform.Find("Left/LeftBox/Name").GetComponent<Text>().text);
@@ -25,10 +25,11 @@ namespace Renlavex.Tests
             Assert.Same(script.rightTexture, Game.Find("Ann").GetComponentInChildren<FocusCamera>().render);
             Assert.True(dialog.transform.Find("Dialogue").gameObject.activeSelf);
             Transform scroller = dialog.transform.Find("Dialogue/Scroller");
-            Assert.Equal(3, scroller.childCount);
+            Assert.Equal(4, scroller.childCount);
             Assert.Equal("Hello ", scroller.GetChild(0).GetComponentInChildren<Text>().text);
-            Assert.Equal("No thanks", scroller.GetChild(2).GetComponentInChildren<Text>().text);
-            scroller.GetChild(2).GetComponentInChildren<DialogButton>().OnPointerClick(new PointerEventData(null));
+            Assert.Equal("Yes please", scroller.GetChild(1).GetComponentInChildren<Text>().text);
+            Assert.Equal("No thanks", scroller.GetChild(3).GetComponentInChildren<Text>().text);
+            scroller.GetChild(3).GetComponentInChildren<DialogButton>().OnPointerClick(new PointerEventData(null));
             Assert.Contains("input Selected no", em.Lines);
         }
 

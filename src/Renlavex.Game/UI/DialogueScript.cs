@@ -166,9 +166,11 @@ namespace Renlavex.UI
                 {
                     Clear();
 
+                    leftTexture.Release();
                     leftTexture = new RenderTexture(leftTexture.width, leftTexture.height, leftTexture.depth);
                     leftImage.texture = leftTexture;
 
+                    rightTexture.Release();
                     rightTexture = new RenderTexture(rightTexture.width, rightTexture.height, rightTexture.depth);
                     rightImage.texture = rightTexture;
                 }
@@ -266,7 +268,7 @@ namespace Renlavex.UI
         {
             Dictionary<string, string> dict = new Dictionary<string, string>();
 
-            string pattern = @"(?:\[([^\|]+)\|([^\|]+)\])*";
+            string pattern = @"\[([^\|]+)\|([^\|]+)\]";
             foreach (Match m in Regex.Matches(msg, pattern))
             {
                 if (m.Value.ToString().Length > 0)
@@ -285,7 +287,6 @@ namespace Renlavex.UI
             d.line = Instantiate(linePrefab, linesUI.transform);
             d.message = message;
             d.label = Instantiate(labelPrefab, d.line.transform);
-            d.label.GetComponent<Text>().text = d.message;
             if (key == null)
             {
                 if (speaker != null)
@@ -300,6 +301,7 @@ namespace Renlavex.UI
                 d.label.AddComponent<DialogButton>();
                 d.label.GetComponent<Text>().color = Color.blue;
             }
+            d.label.GetComponent<Text>().text = d.message;
 
             startWriteTime = Time.time;
             writtenLetters = 0;

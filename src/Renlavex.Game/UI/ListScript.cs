@@ -102,6 +102,8 @@ namespace Renlavex.UI
 
         public void Show(GameObject focus, string desc)
         {
+            detailTexture.Release();
+            renderTexture.Release();
             detailImage.texture = detailTexture = new RenderTexture(detailTexture.width, detailTexture.height, detailTexture.depth);
             focusImage.texture = renderTexture = new RenderTexture(renderTexture.width, renderTexture.height, renderTexture.depth);
 
@@ -136,6 +138,8 @@ namespace Renlavex.UI
         {
             gameObject.SetActive(false);
             UIManager.radialMenu.Close();
+            detailTexture.Release();
+            renderTexture.Release();
             detailImage.texture = detailTexture = new RenderTexture(detailTexture.width, detailTexture.height, detailTexture.depth);
             focusImage.texture = renderTexture = new RenderTexture(renderTexture.width, renderTexture.height, renderTexture.depth);
 

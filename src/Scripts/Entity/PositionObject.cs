@@ -43,7 +43,7 @@ namespace Renlavex.Entities
             }
             else if (position.Place())
             {
-                Teleport(position);
+                error = Teleport(position);
             }
             else if (position.CurrentPlace())
             {

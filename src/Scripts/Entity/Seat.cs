@@ -21,7 +21,7 @@ namespace Renlavex.Entities
 
         public SeatPosition GetPosition(Transform transform)
         {
-            return Positions.FirstOrDefault();
+            return Positions.FirstOrDefault(z => z.transform.Equals(transform));
         }
     }
 }

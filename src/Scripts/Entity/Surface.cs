@@ -27,7 +27,7 @@ namespace Renlavex.Entities
         {
             if (transform == null)
             {
-                return Positions.First();
+                return Positions.FirstOrDefault();
             }
             else
             {

@@ -163,7 +163,8 @@ namespace Renlavex.Extensions
         /// </summary>
         public static bool Contains(this BoxCollider collider, Vector3 point)
         {
-            return collider.bounds.Contains(point);
+            Vector3 local = collider.transform.InverseTransformPoint(point) - collider.center;
+            return Mathf.Abs(local.x) <= collider.size.x / 2 && Mathf.Abs(local.y) <= collider.size.y / 2 && Mathf.Abs(local.z) <= collider.size.z / 2;
         }
     }
 }

@@ -26,5 +26,8 @@ namespace UnityEngine
             this.height = height;
             this.depth = depth;
         }
+
+        /// <summary>Frees the texture's memory on the graphics card; the stand-in holds none.</summary>
+        public void Release() { }
     }
 }

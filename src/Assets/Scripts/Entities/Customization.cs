@@ -63,11 +63,12 @@ namespace Renlavex.Entities
         IEnumerator UpdateBlendshapes(string expression)
         {
             int max = 100;
+            Expressions previousEx = activeEx;
+            activeEx = (Expressions)Enum.Parse(typeof(Expressions), expression);
 
             for (float value = 0, value2 = max; value <= max || value2 >= 0; value += 5, value2 -= 5)
             {
                 int activeExId = (int)Enum.Parse(typeof(Expressions), expression);
-                int previousExId = (int)activeEx;
                 int faceId = 4;
 
                 foreach (var obj in blendshapeObjects)
@@ -85,13 +86,16 @@ namespace Renlavex.Entities
                         }
                     }
 
-                    // unset active expression
-                    if (activeEx != Expressions.NEUTRAL)
+                    // unset the previous expression, and what a stopped transition left
+                    foreach (Expressions other in Enum.GetValues(typeof(Expressions)))
                     {
-                        renderer.SetBlendShapeWeight(previousExId, value2);
+                        if (other != Expressions.NEUTRAL && (int)other != activeExId && !((int)other == faceId && expression == Expressions.SCARED.ToString()))
+                        {
+                            renderer.SetBlendShapeWeight((int)other, Mathf.Min(value2, renderer.GetBlendShapeWeight((int)other)));
+                        }
                     }
 
-                    if (activeEx == Expressions.SCARED)
+                    if (previousEx == Expressions.SCARED)
                     {
                         if (expression != Expressions.SAD.ToString())
                         {
@@ -102,8 +106,6 @@ namespace Renlavex.Entities
 
                 yield return new WaitForSecondsRealtime(0.001f);
             }
-
-            activeEx = (Expressions)Enum.Parse(typeof(Expressions), expression);
         }
 
         IEnumerator UpdateBlendshapes2(string expression)
@@ -213,6 +215,7 @@ namespace Renlavex.Entities
             {
                 Hide(activeHairStyle);
                 HideFacialHair();
+                activeHairStyle = name;
 
                 return;
             }

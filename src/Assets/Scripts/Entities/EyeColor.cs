@@ -15,10 +15,7 @@ namespace Renlavex.Entities
         {
             foreach (var renderer in eyes)
             {
-                var mat = new Material(renderer.materials[0]);
-
-                mat.color = SetEyeColor.GetColor(colorName);
-                renderer.material = mat;
+                renderer.material.color = SetEyeColor.GetColor(colorName);
             }
         }
     }

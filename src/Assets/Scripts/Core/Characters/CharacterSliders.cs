@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -36,7 +37,7 @@ namespace Renlavex.Entities {
         public IEnumerable<string> sliders { get => sliderBlendValues.Select(keyframe => keyframe.sliderName).Distinct(); }
 
         void Update() {
-            for (int i = 0; i < values.Length; i++) {
+            for (int i = 0; i < values.Length && i < sliders.Count(); i++) {
                 if (values[i] != previousValues[i]) {
                     previousValues[i] = values[i];
 
@@ -107,9 +108,9 @@ namespace Renlavex.Entities {
 
                 var parts = line.Split(new char[] { ',' });
                 var sn = parts[0];
-                var sv = Convert.ToSingle(parts[1]);
+                var sv = Convert.ToSingle(parts[1], CultureInfo.InvariantCulture);
                 var bs = parts[2].Replace(".", "__");
-                var bv = Convert.ToSingle(parts[3]);
+                var bv = Convert.ToSingle(parts[3], CultureInfo.InvariantCulture);
 
                 sliderBlendValues.Add(new SliderBlendValue(sn, sv, bs, bv));
             }

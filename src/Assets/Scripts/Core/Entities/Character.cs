@@ -111,8 +111,10 @@ namespace Renlavex.Entities
 
         internal void TryMove(float x, float y, Action after = null) {
 
-            if (Standing)
+            if (Standing) {
                 controls.Move(x, y);
+                after?.Invoke();
+            }
             else
                 StandUp(() => {
                     after?.Invoke();
@@ -135,7 +137,7 @@ namespace Renlavex.Entities
 
         internal void OnAnimationMove(Animator animator) {
             transform.position += animator.deltaPosition;
-            transform.rotation = animator.deltaRotation;
+            transform.rotation *= animator.deltaRotation;
         }
 
         #region IPlaceable

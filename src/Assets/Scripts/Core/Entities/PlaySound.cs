@@ -9,7 +9,7 @@ namespace Renlavex.Entities {
         [SerializeField] Sound sound;
 
         void OnValidate() {
-            var s = GetComponentInParent<Sound>();
+            sound = GetComponentInParent<Sound>();
         }
 
         public void Play(int index) {
