@@ -37,7 +37,8 @@ namespace Renlavex.Entities {
         public IEnumerable<string> sliders { get => sliderBlendValues.Select(keyframe => keyframe.sliderName).Distinct(); }
 
         void Update() {
-            for (int i = 0; i < values.Length && i < sliders.Count(); i++) {
+            int count = sliders.Count();
+            for (int i = 0; i < values.Length && i < count; i++) {
                 if (values[i] != previousValues[i]) {
                     previousValues[i] = values[i];
 
