@@ -27,6 +27,7 @@ namespace UnityEngine
 
         /// <summary>The shortest turn from one angle to another, in degrees (-180 to 180).</summary>
         public static float DeltaAngle(float current, float target) { return ((target - current) % 360f + 540f) % 360f - 180f; }
+
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
         public static float Sin(float f) { return (float)Math.Sin(f); }
