@@ -40,15 +40,15 @@ namespace Renlavex.Actions {
         /// <returns>The actions.</returns>
         protected override List<Action> GetActions() {
 
-            Transform s1 = Place.Find(Arguments[0]).transform.Find("Female",true);
-            Transform s2 = Place.Find(Arguments[1]).transform.Find("Female",true);
+            Transform firstFemale = Place.Find(Arguments[0]).transform.Find("Female",true);
+            Transform secondFemale = Place.Find(Arguments[1]).transform.Find("Female",true);
             List<Action> actions = new List<Action>();
             actions.Add(new Parallel(new DisableTargetInput(Arguments[0]), new DisableTargetInput(Arguments[1]), new DisableObstacle(Arguments[0]), new DisableObstacle(Arguments[1])));
             actions.Add(new Parallel(new WalkTo(Arguments[0], Arguments[1]), new WalkTo(Arguments[1], Arguments[0])));
 
             actions.Add(new UsingLocal(new Sequence(
                 new Parallel(new LookAt(Arguments[0], Arguments[1]), new LookAt(Arguments[1], Arguments[0])),
-                new Parallel(new Conditional(s1, () => new Animate(Arguments[0], Animations.FDance, CharacterAnimation.AnimationExitEvent.OnFinished), () => new Animate(Arguments[0], Animations.MDance, CharacterAnimation.AnimationExitEvent.OnFinished)), new Conditional(s2, () => new Animate(Arguments[1], Animations.FDance, CharacterAnimation.AnimationExitEvent.OnFinished), () => new Animate(Arguments[1], Animations.MDance, CharacterAnimation.AnimationExitEvent.OnFinished))),
+                new Parallel(new Conditional(firstFemale, () => new Animate(Arguments[0], Animations.FDance, CharacterAnimation.AnimationExitEvent.OnFinished), () => new Animate(Arguments[0], Animations.MDance, CharacterAnimation.AnimationExitEvent.OnFinished)), new Conditional(secondFemale, () => new Animate(Arguments[1], Animations.FDance, CharacterAnimation.AnimationExitEvent.OnFinished), () => new Animate(Arguments[1], Animations.MDance, CharacterAnimation.AnimationExitEvent.OnFinished))),
                 new LookAt(Arguments[0]), new LookAt(Arguments[1]), new EnableTargetInput(Arguments[0]), new EnableTargetInput(Arguments[1]),
                 new EnableObstacle(Arguments[0]), new EnableObstacle(Arguments[1]))
                 ,Arguments[0],Arguments[1]));

@@ -15,11 +15,11 @@ namespace Renlavex.Entities
         private bool rightHand;        // if its te left hand or the right hand - can be removed or extended
         private GameObject random;     // object will be placed on a random location of the specified parent
 
-        public PositionObject(GameObject c, GameObject t, string hand = "left", int i = -1)
+        public PositionObject(GameObject target, GameObject position, string hand = "left", int positionIndex = -1)
         {
-            target = c;
-            position = t;
-            positionIndex = i;
+            this.target = target;
+            this.position = position;
+            this.positionIndex = positionIndex;
             rightHand = hand == "left" ? false : true;
         }
 

@@ -38,13 +38,13 @@ namespace Renlavex.Actions {
         protected override List<Action> GetActions() {
             
             var character = Arguments[0];
-            var s1 = Place.Find(Arguments[0]).transform.Find("Female",true);
+            var female = Place.Find(Arguments[0]).transform.Find("Female",true);
 
             List<Action> actions = new List<Action>();
             actions.Add(new Using(new Sequence(
                                   new DisableTargetInput(character),
                                   new Parallel(
-                                    new PlaySound((bool)s1 ? SFX.Sounds.DEATH1.ToString() : SFX.Sounds.DEATH2.ToString(), character),
+                                    new PlaySound(female ? SFX.Sounds.DEATH1.ToString() : SFX.Sounds.DEATH2.ToString(), character),
                                     new Animate(character, Animations.Die, CharacterAnimation.AnimationExitEvent.OnNoTransitionOrFullyFinished))),
                                   character));
             actions.Add(new EnableObstacle(character));

@@ -39,8 +39,8 @@ namespace Renlavex.Actions {
             string character = Arguments[0];
             string furnitureName = Arguments[1];
             
-            GameObject description = Place.Find(furnitureName);
-            Furniture furniture = description.Furniture();
+            GameObject furnitureObject = Place.Find(furnitureName);
+            Furniture furniture = furnitureObject.Furniture();
             
             List<Action> actions = new List<Action>();
             actions.Add(new DisableTargetInput(character));

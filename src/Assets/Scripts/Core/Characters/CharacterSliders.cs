@@ -57,14 +57,12 @@ namespace Renlavex.Entities {
 
             foreach (var blendShape in sliderBlendValues.Where(keyFrame => keyFrame.sliderName == slider).Select(keyFrame => keyFrame.blendShape).Distinct()) {
                 foreach (SkinnedMeshRenderer s in GetComponentsInChildren<SkinnedMeshRenderer>()) {
-                    var bsWithGenesisRemoved = blendShape;
-
-                    var bsi = s.sharedMesh.GetBlendShapeIndex(bsWithGenesisRemoved);
+                    var bsi = s.sharedMesh.GetBlendShapeIndex(blendShape);
 
                     // Genesis 3 blend shapes are named with two underscores
                     // When they are, we need to search the string on the right hand side of the __
-                    if (bsWithGenesisRemoved.Contains("__") && bsWithGenesisRemoved.Contains("Genesis3")) {
-                        var parts = bsWithGenesisRemoved.Split(new string[] { "__" }, StringSplitOptions.RemoveEmptyEntries);
+                    if (blendShape.Contains("__") && blendShape.Contains("Genesis3")) {
+                        var parts = blendShape.Split(new string[] { "__" }, StringSplitOptions.RemoveEmptyEntries);
                         var lastString = parts[parts.Length - 1];
 
                         for (int i = 0; i < s.sharedMesh.blendShapeCount; i++) {

@@ -28,16 +28,16 @@ namespace   Renlavex.Actions
             ui.DayLight.SetActive(true);
             ui.NightLight.SetActive(false);
 
-            foreach (Place saida in Object.FindObjectsOfType<Place>())
+            foreach (Place place in Object.FindObjectsOfType<Place>())
             {
-                Transform dayTransforma = saida.transform.Find("DayTime");
-                Transform nightTransforma = saida.transform.Find("NightTime");
+                Transform dayTime = place.transform.Find("DayTime");
+                Transform nightTime = place.transform.Find("NightTime");
 
-                if (dayTransforma)
-                    dayTransforma.gameObject.SetActive(true);
+                if (dayTime)
+                    dayTime.gameObject.SetActive(true);
 
-                if (nightTransforma)
-                    nightTransforma.gameObject.SetActive(false);
+                if (nightTime)
+                    nightTime.gameObject.SetActive(false);
             }
 
 

@@ -28,16 +28,16 @@ namespace   Renlavex.Actions
             ui.DayLight.SetActive(false);
             ui.NightLight.SetActive(true);
 
-            foreach (Place saida in Object.FindObjectsOfType<Place>())
+            foreach (Place place in Object.FindObjectsOfType<Place>())
             {
-                Transform dayTransforma = saida.transform.Find("DayTime");
-                Transform nightTransforma = saida.transform.Find("NightTime");
+                Transform dayTime = place.transform.Find("DayTime");
+                Transform nightTime = place.transform.Find("NightTime");
 
-                if (dayTransforma)
-                    dayTransforma.gameObject.SetActive(false);
+                if (dayTime)
+                    dayTime.gameObject.SetActive(false);
 
-                if (nightTransforma)
-                    nightTransforma.gameObject.SetActive(true);
+                if (nightTime)
+                    nightTime.gameObject.SetActive(true);
             }
 
             Succeed();
