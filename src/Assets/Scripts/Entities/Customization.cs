@@ -69,7 +69,7 @@ namespace Renlavex.Entities
             for (float value = 0, value2 = max; value <= max || value2 >= 0; value += 5, value2 -= 5)
             {
                 int activeExId = (int)Enum.Parse(typeof(Expressions), expression);
-                int faceId = 4;
+                int faceId = (int)Expressions.SAD;
 
                 foreach (var obj in blendshapeObjects)
                 {
@@ -118,7 +118,7 @@ namespace Renlavex.Entities
                 {
                     var renderer = obj.GetComponent<SkinnedMeshRenderer>();
                     int activeEx = (int)Enum.Parse(typeof(Expressions), expression);
-                    int faceId = 4;
+                    int faceId = (int)Expressions.SAD;
 
                     for (int i = 0; i < renderer.sharedMesh.blendShapeCount; i++)
                     {
