@@ -23,7 +23,7 @@ namespace Renlavex.Api
             {
                 Action action = FormatterServices.GetUninitializedObject(type) as Action;
                 if (actionTypes.ContainsKey(action.Name)) throw new Exception("An action with the same name already exists: " + action.Name);
-                actionTypes.Add(action.Name, type); ;
+                actionTypes.Add(action.Name, type);
             }
         }
 

@@ -171,8 +171,7 @@ namespace Renlavex.Controls
         void ManageClick(bool mouselook = true, bool leftClick = true)
         {
             RaycastHit hit;
-            Ray mouseRay = new Ray();
-            mouseRay = CameraControl.MainCamera.ScreenPointToRay(UnityEngine.Input.mousePosition);
+            Ray mouseRay = CameraControl.MainCamera.ScreenPointToRay(UnityEngine.Input.mousePosition);
 
             if (Physics.Raycast(mouseRay, out hit))
             {
@@ -186,7 +185,7 @@ namespace Renlavex.Controls
                 //Make click particle, if there is no entity.
                 if (hit.transform.gameObject.Entity() == null)
                 {
-                    GameObject clickParticle = (GameObject)Instantiate(PrefabManager.Get("ClickParticle"));
+                    GameObject clickParticle = Instantiate(PrefabManager.Get("ClickParticle"));
                     clickParticle.tag = "ClickParticle";
                     clickParticle.transform.position = hit.point;
                 }

@@ -271,9 +271,9 @@ namespace Renlavex.UI
             string pattern = @"\[([^\|]+)\|([^\|]+)\]";
             foreach (Match m in Regex.Matches(msg, pattern))
             {
-                if (m.Value.ToString().Length > 0)
+                if (m.Value.Length > 0)
                 {
-                    dict.Add(m.Groups[1].Value.ToString().Trim(), m.Groups[2].Value.ToString().Trim());
+                    dict.Add(m.Groups[1].Value.Trim(), m.Groups[2].Value.Trim());
                 }
             }
 

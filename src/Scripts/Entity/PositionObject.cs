@@ -95,9 +95,7 @@ namespace Renlavex.Entities
         // teloport the target
         private string Teleport(GameObject location, GameObject position = null)
         {
-            Transform target_position = null;
-
-            target_position = FindPosition(location, ref position); // find the position in the "location"
+            Transform target_position = FindPosition(location, ref position); // find the position in the "location"
 
             if (!target_position)
             {

@@ -208,11 +208,11 @@ namespace Renlavex.Entities
         
         public bool IsHolding(string item)
         {
-            return (bool)leftHand.Find(item, true);
+            return leftHand.Find(item, true);
         }
 
         internal bool IsHoldingItem() {
-            return (bool)leftHand.GetComponentInChildren<Item>();
+            return leftHand.GetComponentInChildren<Item>();
         }
     }
 
