@@ -271,10 +271,7 @@ namespace Renlavex.UI
             string pattern = @"\[([^\|]+)\|([^\|]+)\]";
             foreach (Match m in Regex.Matches(msg, pattern))
             {
-                if (m.Value.Length > 0)
-                {
-                    dict.Add(m.Groups[1].Value.Trim(), m.Groups[2].Value.Trim());
-                }
+                dict.Add(m.Groups[1].Value.Trim(), m.Groups[2].Value.Trim());
             }
 
             return dict;
